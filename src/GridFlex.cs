@@ -1,0 +1,65 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+//this script assumes a pivot of 0,1 (top left). it will only work correctly in that format.
+public class GridFlex : LayoutGroup
+{
+    public Vector2 cellSize = new Vector2(100, 100);
+    public Vector2 spacing = new Vector2(5, 5);
+    public bool fitX = true;
+    public bool fitY = true;
+
+    public override void CalculateLayoutInputHorizontal()
+    {
+        base.CalculateLayoutInputHorizontal();
+
+        // Makes a near-square grid, e.g. 7 children give n = 3 rows and nRoot = 3 columns. With no
+        // children this divides by zero.
+        int n = Mathf.CeilToInt(Mathf.Sqrt(transform.childCount));
+        int nRoot = Mathf.CeilToInt((float)transform.childCount / n);
+
+        float parentW = rectTransform.rect.width;
+        float parentH = rectTransform.rect.height;
+
+        // Splits width across columns after spacing and padding, e.g. width 320, 3 columns,
+        // spacing 5, no padding gives 320/3 - 10/3 = 103.3.
+        float childSize = (parentW / nRoot) - (spacing.x / nRoot * (nRoot - 1)) - ((float)padding.left / nRoot) - ((float)padding.right / nRoot);
+        float childHeight = (parentH / n) - (spacing.y / n * (n - 1)) - ((float)padding.top / n) - ((float)padding.bottom / n);
+
+        cellSize.x = fitX ? childSize : cellSize.x;
+        cellSize.y = fitY ? childHeight : cellSize.y;
+
+
+        int cols = 0;
+        int rows = 0;
+
+        // Children are placed here, during horizontal input calculation, so the three set-layout
+        // overrides stay empty.
+        for (int i = 0; i < rectChildren.Count; i++)
+        {
+            // Row-major fill: index 4 with 3 columns lands at row 1, column 1.
+            rows = i / nRoot;
+            cols = i % nRoot;
+
+            var item = rectChildren[i];
+
+            var xPos = (cellSize.x * cols) + (spacing.x * cols) + padding.left;
+            var yPos = (cellSize.y * rows) + (spacing.y * rows) + padding.top;
+
+            SetChildAlongAxis(item, 0, xPos, cellSize.x);
+            SetChildAlongAxis(item, 1, yPos, cellSize.y);
+        }
+    }
+
+    public override void CalculateLayoutInputVertical()
+    {
+    }
+
+    public override void SetLayoutHorizontal()
+    {
+    }
+
+    public override void SetLayoutVertical()
+    {
+    }
+}

@@ -1,0 +1,114 @@
+using Models;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using SocketIOClient;
+using UnityEngine;
+public class MultiplayerManager : MonoBehaviour
+{
+    public string serverUrl = "http://localhost:3001/v1/";
+    public string socketUrl = "ws://localhost:3001";
+    public static User player = null;
+    public static AuthHandler authHandler;
+    public static SocketHandler socketHandler;
+    public static MultiplayerManager instance;
+    /// <summary>
+    /// Static, so subscribers get notified without a reference to this component.
+    /// </summary>
+    public static System.Action<RoomResponse> OnRoomUpdate;
+    public static System.Action<User> OnRoomJoined;
+    void Awake()
+    {
+        instance = this;        
+    }
+    void Start()
+    {
+       authHandler = new AuthHandler(serverUrl);
+        player = new User() {userName = "asdfasdf"};
+    }
+    public async void FindAndJoinMatch()
+    {
+        if (authHandler.IsAuthorized == false)
+        {
+            return;
+        }
+        if (player == null)
+        {
+            Debug.LogWarning("Player in not created, Cannot join");
+            return;
+        }
+        // The refresh token, not the access token, is sent as the bearer token for this request.
+        WebResponse response = await Web.PostAsync(serverUrl + "playing-room/create-update", player, null, authHandler.RefreshToken);
+        if (response.StatusCode > 100 && response.StatusCode < 299)
+        {
+            OnRoomJoined?.Invoke(player);
+        }
+        // A 2xx response with a room body opens a socket for the returned room id.
+        if (response.IsSuccess && response.StatusCode < 299)
+        {
+            var d = JObject.Parse(response.Content);
+            string id = d["data"]["data"]["_id"]?.ToString();
+            string msg = d["data"]["msg"]?.ToString() ?? string.Empty;
+            string dat = d["data"]?.ToString() ?? string.Empty;
+
+
+            //Handle recieving of info about the room. and what to do
+            if (response.StatusCode > 199)
+            {
+                socketHandler = new SocketHandler(socketUrl, id);
+            }
+            else
+            {
+                return;
+            }
+            // Room updates are subscribed to only on 201; each update replaces socketHandler with
+            // a new connection to the id that was sent.
+            if (response.StatusCode == 201)
+            {
+                socketHandler.Recieve("roomUpdates", (message) =>
+                {
+                    print(message);
+                    print(JObject.Parse(message.ToString()));
+                    RoomResponse result = JsonConvert.DeserializeObject<RoomResponse>(message.ToString());
+                    socketHandler = new SocketHandler(socketUrl, result.data._id);
+                    OnRoomUpdate?.Invoke(result);
+                });
+            }
+        }
+    }
+    public void CancelMatch()
+    {
+        socketHandler.Disconnect();
+    }
+    /// <summary>
+    /// Handlers registered here stack on every call because the socket does not remove earlier
+    /// ones.
+    /// </summary>
+    public void Play()
+    {
+        // A null callback subscribes to the event but ignores it.
+        socketHandler.Recieve("DealerChange", null);
+        socketHandler.Recieve("DealCards", null);
+        socketHandler.Recieve("RevealUpCard", null);
+
+        // Always true, so the order-up branch is the only path taken.
+        bool playerOrderUp = true;
+        socketHandler.Recieve("OrderOrPass", upcard => {
+            if(playerOrderUp)
+            {
+                socketHandler.Emit("OrderUp", upcard);
+                socketHandler.Recieve("GoAloneOrTeam", a => {
+                    bool GoAlone = false;
+                    socketHandler.Emit("GoAlone", GoAlone);
+                });
+            } else
+            {
+                socketHandler.Emit("PassOrder");
+                socketHandler.Recieve("CallTrump", a => {
+                    socketHandler.Emit("PassCall", true);
+                });
+            }
+        });
+
+    }
+
+}

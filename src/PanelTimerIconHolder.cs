@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Not marked Serializable either, so it will not show up when nested inside an asset.
+/// </summary>
+public class PanelTimerIconHolder
+{
+    [SerializeField] private Sprite panelTimerSprite;
+    
+    [SerializeField] private float blinkingFrequency;
+    [SerializeField] private Color blinkingOffColor;
+    [SerializeField] private Color blinkingColorA;
+    [SerializeField] private Color blinkingColorB;
+
+    public Sprite GetPanelTimerSprite()
+    {
+        return panelTimerSprite;
+    }
+
+    public float GetBlinkingFrequency()
+    {
+        return blinkingFrequency;
+    }
+
+    /// <summary>
+    /// The colour shown during the off phase of a blink.
+    /// </summary>
+    public Color GetBlinkingOffColor()
+    {
+        return blinkingOffColor;
+    }
+
+    public Color GetBlinkingColorA()
+    {
+        return blinkingColorA;
+    }
+
+    public Color GetBlinkingColorB()
+    {
+        return blinkingColorB;
+    }
+}

@@ -1,0 +1,443 @@
+using DG.Tweening;
+using MoreMountains.Tools;
+using UnityEngine;
+using UnityEngine.Audio;
+
+/// <summary>
+/// Holds the cards played in the current trick and the tween and sound settings used to move them
+/// to the trick winner.
+/// </summary>
+public class RoundData : MonoBehaviour {
+    [SerializeField]
+    private Color selectedColor = Color.green;
+    [SerializeField]
+    private Color normalColor = Color.white;
+    [SerializeField]
+    [Range(0f, 1f)]
+    private float roundEndVolume = 1f;
+    [SerializeField]
+    [Range(0f, 1f)]
+    private float roundEndPitch = 1f;
+    [SerializeField]
+    [Range(0f, 1f)]
+    private float perCardVolume = 1f;
+    [SerializeField]
+    [Range(0f, 1f)]
+    private float perCardPitch = 1f;
+
+    [SerializeField]
+    private float finalScale = 1.2f;
+    [SerializeField]
+    private float finalScaleTime = 0.2f;
+    [SerializeField]
+    private Ease scaleEase = Ease.OutQuart;
+
+    [SerializeField]
+    [Range(0f, 1f)]
+    private float cardThrowInterval = 0.1f;
+    [SerializeField]
+    private Ease movementEase = Ease.OutQuart;
+    [SerializeField]
+    private Ease rotationEase = Ease.OutQuart;
+
+    [SerializeField]
+    private Vector3 downRotation = Vector3.zero;
+    [SerializeField]
+    private Vector3 upRotation = Vector3.zero;
+
+    [SerializeField]
+    private Vector3 leftRotation = Vector3.forward * 90;
+    [SerializeField]
+    private Vector3 rightRotation = Vector3.forward * 90;
+
+    /// <summary>
+    /// Selects which settings group is shown; the Show and Get Color methods only read it.
+    /// </summary>
+    private RoundDataEnum currentState;
+
+    [SerializeField]
+    private Card player1Card;
+
+    [SerializeField]
+    private Card player2Card;
+
+    [SerializeField]
+    private Card player3Card;
+
+    [SerializeField]
+    private Card player4Card;
+
+    [SerializeField]
+    private Card lastThrownCard;
+
+    /// <summary>
+    /// Seat index 0 to 3 choosing the destination point and rotation in MoveCardToPoint.
+    /// </summary>
+    [SerializeField]
+    private int tricksWinner;
+
+    [SerializeField]
+    private GameObject bottomPoint;
+
+    [SerializeField]
+    private GameObject leftPoint;
+
+    [SerializeField]
+    private GameObject topPoint;
+
+    [SerializeField]
+    private GameObject rightPoint;
+
+    [SerializeField]
+    private AudioClip roundEndSound;
+
+    [SerializeField]
+    private AudioClip perCardSound;
+
+    [SerializeField]
+    private AudioMixerGroup audioGroup;
+
+    [SerializeField]
+    private float movementTime;
+
+    public void PlayerButton() {
+        currentState = RoundDataEnum.Player;
+    }
+
+    public void TweeningButton() {
+        currentState = RoundDataEnum.Tweening;
+    }
+
+    public void SettingsButton() {
+        currentState = RoundDataEnum.Settings;
+    }
+
+    public void AudioButton() {
+        currentState = RoundDataEnum.Audio;
+    }
+
+    public bool ShowPlayer() {
+        return currentState == RoundDataEnum.Player;
+    }
+
+    public bool ShowTweening() {
+        return currentState == RoundDataEnum.Tweening;
+    }
+
+    public bool ShowAudio() {
+        return currentState == RoundDataEnum.Audio;
+    }
+
+    public bool ShowSettings() {
+        return currentState == RoundDataEnum.Settings;
+    }
+
+    public Color GetPlayerColor() {
+        if (currentState == RoundDataEnum.Player) {
+            return selectedColor;
+        }
+
+        return normalColor;
+    }
+
+    public Color GetTweeningColor() {
+        if (currentState == RoundDataEnum.Tweening) {
+            return selectedColor;
+        }
+
+        return normalColor;
+    }
+
+    public Color GetSettingsColor() {
+        if (currentState == RoundDataEnum.Settings) {
+            return selectedColor;
+        }
+        return normalColor;
+    }
+
+    public Color GetAudioColor() {
+        if (currentState == RoundDataEnum.Audio) {
+            return selectedColor;
+        }
+        return normalColor;
+    }
+
+    public Card GetPlayer1Card() {
+        return player1Card;
+    }
+
+    public Card GetPlayer2Card() {
+        return player2Card;
+    }
+
+    public Card GetPlayer3Card() {
+        return player3Card;
+    }
+
+    public Card GetPlayer4Card() {
+        return player4Card;
+    }
+
+    public Card GetLastThrownCard() {
+        return lastThrownCard;
+    }
+
+    /// <summary>
+    /// Every setter also records the card as the last thrown, so call order decides
+    /// GetLastThrownCard.
+    /// </summary>
+    public void SetPlayer1Card(Card cardData) {
+        player1Card = cardData;
+        lastThrownCard = cardData;
+    }
+
+    public void SetPlayer2Card(Card cardData) {
+        player2Card = cardData;
+        lastThrownCard = cardData;
+    }
+
+    public void SetPlayer3Card(Card cardData) {
+        player3Card = cardData;
+        lastThrownCard = cardData;
+    }
+
+    public void SetPlayer4Card(Card cardData) {
+        player4Card = cardData;
+        lastThrownCard = cardData;
+    }
+
+    public void SetLastThrownCard(Card card) {
+        lastThrownCard = card;
+    }
+
+    public float GetMovementTime() {
+        return movementTime;
+    }
+
+    public void SetMovementTime(float movementTime) {
+        this.movementTime = movementTime;
+    }
+
+    public Ease GetMovementEase() {
+        return movementEase;
+    }
+
+    public void SetMovementEase(Ease movementEase) {
+        this.movementEase = movementEase;
+    }
+
+    /// <summary>
+    /// The stored rotations are Vector3 but are read and written as Vector2, so the z angle is
+    /// lost, e.g. 90 about z comes back as 0.
+    /// </summary>
+    public Vector2 GetDownRotation() {
+        return downRotation;
+    }
+
+    public Vector2 GetUpRotation() {
+        return upRotation;
+    }
+
+    public Vector2 GetLeftRotation() {
+        return leftRotation;
+    }
+
+    public Vector2 GetRightRotation() {
+        return rightRotation;
+    }
+
+    public void SetDownRotation(Vector2 downRotation) {
+        this.downRotation = downRotation;
+    }
+
+    public void SetLeftRotation(Vector2 leftRotation) {
+        this.leftRotation = leftRotation;
+    }
+
+    public void SetRightRotation(Vector2 rightRotation) {
+        this.rightRotation = rightRotation;
+    }
+
+    public void SetUpRotation(Vector2 upRotation) {
+        this.upRotation = upRotation;
+    }
+
+    public void SetTricksWinner(int tricksWinner) {
+        this.tricksWinner = tricksWinner;
+    }
+
+    public int GetTricksWinner() {
+        return tricksWinner;
+    }
+
+    public void RoundEndedSound() {
+        MMSoundManagerPlayOptions options;
+        options = default(MMSoundManagerPlayOptions);
+        options.Volume = roundEndVolume;
+        options.Pitch = roundEndPitch;
+        options.AudioGroup = audioGroup;
+
+        MMSoundManager.Instance.PlaySound(roundEndSound, options);
+    }
+
+    /// <summary>
+    /// Sends each played card to the winner's point one after another, then destroys them all when
+    /// the last move ends.
+    /// </summary>
+    public void RemoveAllCards() {
+        Sequence movementSequence = DOTween.Sequence();
+
+        float time = 0;
+
+        if (player1Card != null) {
+            Sequence testSeq = MoveCardToPoint(player1Card);
+
+            // The delay grows before each insert, so the first card starts at one interval, e.g.
+            // 0.1, 0.2, 0.3, 0.4 s with all four cards.
+            time += cardThrowInterval;
+            movementSequence.Insert(time, testSeq);
+        }
+
+        if (player2Card != null) {
+            Sequence testSeq = MoveCardToPoint(player2Card);
+
+            time += cardThrowInterval;
+
+            movementSequence.Insert(time, testSeq);
+        }
+
+        if (player3Card != null) {
+            Sequence testSeq = MoveCardToPoint(player3Card);
+
+            time += cardThrowInterval;
+
+            movementSequence.Insert(time, testSeq);
+        }
+
+        if (player4Card != null) {
+            Sequence testSeq = MoveCardToPoint(player4Card);
+
+            time += cardThrowInterval;
+
+            movementSequence.Insert(time, testSeq);
+        }
+
+        // Cards are destroyed only when the whole sequence ends; a slot filled during the
+        // animation is destroyed as well.
+        movementSequence.OnComplete(() => {
+            if (player1Card != null) {
+                DestroyImmediate(player1Card.gameObject);
+                player1Card = null;
+            }
+            if (player2Card != null) {
+                DestroyImmediate(player2Card.gameObject);
+                player2Card = null;
+            }
+            if (player3Card != null) {
+                DestroyImmediate(player3Card.gameObject);
+                player3Card = null;
+            }
+            if (player4Card != null) {
+                DestroyImmediate(player4Card.gameObject);
+                player4Card = null;
+            }
+        });
+    }
+
+    /// <summary>
+    /// Moves a card to the centre anchor without a visible jump, reparents it to the winner's point
+    /// and builds its scale, move and rotate tweens.
+    /// </summary>
+    public Sequence MoveCardToPoint(Card testCard) {
+        RectTransform testRect = testCard.GetComponent<RectTransform>();
+        // Read before the anchors change, because the offset below depends on the old parent's
+        // size.
+        Vector2 originalParentSize = testRect.transform.parent.GetComponent<RectTransform>().sizeDelta;
+        Vector2 newPivot = new Vector2(0.5f, 0.5f);
+
+        Vector2 newAnchorMin = Vector2.one * 0.5f;
+        Vector2 newAnchorMax = Vector2.one * 0.5f;
+
+        // Calculate the new anchored position
+        Vector2 originalAnchoredPosition = testRect.anchoredPosition;
+
+        testRect.pivot = newPivot;
+        testRect.anchorMin = newAnchorMin;
+        testRect.anchorMax = newAnchorMax;
+        // Moves the position from the old top-left anchor to the centre anchor, e.g. a 400 by 300
+        // parent shifts it by -200 on x and +150 on y.
+        testRect.anchoredPosition = new Vector2(
+            originalAnchoredPosition.x + (-0.5f * originalParentSize.x),
+            originalAnchoredPosition.y + (0.5f * originalParentSize.y)
+        );
+
+        GameObject pointObject = null;
+        Vector3 rotationRef = Vector3.zero;
+        // Any value outside 0 to 3 leaves pointObject null and SetParent throws.
+        switch (tricksWinner) {
+            case 0:
+                pointObject = bottomPoint;
+                rotationRef = downRotation;
+                break;
+
+            case 1:
+                pointObject = leftPoint;
+                rotationRef = leftRotation;
+                break;
+
+            case 2:
+                pointObject = topPoint;
+                rotationRef = upRotation;
+                break;
+
+            case 3:
+                pointObject = rightPoint;
+                rotationRef = rightRotation;
+                break;
+        }
+
+        // worldPositionStays keeps the card where it was on screen, so the tween starts from
+        // there.
+        testRect.SetParent(pointObject.transform, true);
+
+        Sequence testSeq = DOTween.Sequence();
+
+        var finalScaleTween = testRect.DOScale(finalScale, finalScaleTime).SetEase(scaleEase);
+        var movementTween = testRect.DOAnchorPos(Vector2.zero, movementTime).SetEase(movementEase);
+        Vector3 rotEuler = rotationRef;
+        var rotationTween = testRect.DORotateQuaternion(Quaternion.Euler(rotEuler), movementTime).SetEase(rotationEase);
+
+        // The scale plays first; the move and rotation then run together for movementTime.
+        testSeq.Append(finalScaleTween);
+        testSeq.Append(movementTween);
+        testSeq.Join(rotationTween);
+
+        // Each card plays its sound when its own move finishes, not when the whole trick is
+        // cleared.
+        testSeq.OnComplete(() => {
+            PlayPerCardSound();
+        });
+
+        return testSeq;
+    }
+
+    public void PlayPerCardSound() {
+        MMSoundManagerPlayOptions options;
+        options = default(MMSoundManagerPlayOptions);
+        options.Volume = perCardVolume;
+        options.Pitch = perCardPitch;
+        options.AudioGroup = audioGroup;
+
+        // A missing clip is skipped quietly, unlike the round end sound.
+        if (perCardSound != null) {
+            MMSoundManager.Instance.PlaySound(perCardSound, options);
+        }
+    }
+
+    public enum RoundDataEnum {
+        Player,
+        Tweening,
+        Audio,
+        Settings
+    }
+}
