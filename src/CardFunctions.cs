@@ -12,12 +12,12 @@ public static class CardFunctions
     /// argument is skipped but still keeps its slot in the index count.
     /// </summary>
     public static int RankCard(
-        CardData card1, CardData card2, CardData card3, CardData card4, CardSuite trumpSuite)
+        CardData card1, CardData card2, CardData card3, CardData card4, CardSuite trumpSuite, CardSuite leadingSuit = CardSuite.None)
     {
         // Convert all the cards to a list
         List<CardData> cards = new List<CardData> { card1, card2, card3, card4 };
-        // The lead suit is taken from the first non-null card, so card order matters. A trick
-        // starting with null uses card2's suit.
+        // Without a led suit the lead is taken from the first non-null card, so card order
+        // matters. A trick starting with null uses card2's suit.
         List<CardData> validCards = cards.Where(card => card != null).ToList();
 
         if (validCards.Count == 0)
@@ -26,7 +26,7 @@ public static class CardFunctions
         }
 
         // Get the suite of the first card that was played
-        CardSuite leadingSuit = validCards[0].GetCardSuite();
+        if (leadingSuit == CardSuite.None) leadingSuit = validCards[0].GetCardSuite();
 
         // Passing the same CardData object twice makes Add throw on the duplicate key.
         Dictionary<CardData, int> rankedCards = new Dictionary<CardData, int>();
@@ -53,12 +53,12 @@ public static class CardFunctions
     }
 
     /// <summary>
-    /// Rank scale: jack of trump 100, left bower 99, other trump 51 to 63, lead-suit cards 31 to
-    /// 43, everything else its face value. An ace counts as 1, so it ranks lowest within its suit.
+    /// Rank scale: jack of trump 100, left bower 99, other trump 59 to 64, lead-suit cards 39 to
+    /// 44, everything else its face value. An ace counts as 14, so it ranks above the king.
     /// </summary>
     private static int GetCardRank(CardData card, CardSuite trumpSuite,CardSuite leadingSuit)
     {
-        int cardValue = card.GetCardNumber();
+        int cardValue = card.GetCardNumber() == 1 ? 14 : card.GetCardNumber();
         CardSuite suit = card.GetCardSuite();
 
         // Check if the card is a trump card
@@ -69,7 +69,6 @@ public static class CardFunctions
             {
                 return 100;
             }
-            // A trump ace scores 51, below the trump 9 at 59.
             return 50 + cardValue;
         }
 
@@ -209,7 +208,7 @@ public static class CardFunctions
     }
     
     // Method to get the suit of a card, considering the trump suit and the Right and Left Bower rules
-    private static CardSuite GetSuiteOfCard(Card card, CardSuite trumpSuite)
+    public static CardSuite GetSuiteOfCard(Card card, CardSuite trumpSuite)
     {
         if (card == null)
         {

@@ -659,8 +659,8 @@ public class GameFlowTool : MonoBehaviour
     public void UpdateScore()
     {
         CurrentGameData data = this.gameStateManager.GetCurrentGameData();
-        System.Collections.Generic.List<int> rScore = data.GetRoundsScore();
-        System.Collections.Generic.List<int> tScore = data.GetTricksScore();
+        System.Collections.Generic.List<ScoreData> rScore = data.GetRoundsScore();
+        System.Collections.Generic.List<ScoreData> tScore = data.GetTricksScore();
     }
     /// <summary>
     /// The trump buttons for a player show only when the game is in the trump finder state and that

@@ -44,6 +44,10 @@ public class Player1RoundState : AbsRoundState
     public void SwitchState(){
         CurrentGameData gameData = roundStateManager.GetGameStateManager().GetCurrentGameData();
         int tricks = roundStateManager.GetTricksCounter();
+        // Read before RoundStateManager.SwitchState raises it: a multiple of the cards per trick
+        // means this card opened the trick and its suit is led.
+        if(tricks%(gameData.IsPlayingAlone() ? 3 : 4) == 0)
+            gameData.SetLeadingSuite(CardFunctions.GetSuiteOfCard(roundStateManager.GetRoundData().GetLastThrownCard(), gameData.GetTrumpSuite()));
         DeactivatePlayer1Cards();
         // In a solo hand the seat opposite the lone player is skipped; from seat 0 that means
         // going to seat 2 when the lone player is seat 3.

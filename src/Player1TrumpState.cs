@@ -23,8 +23,7 @@ public class Player1TrumpState : AbsTrumpState
     }
 
     /// <summary>
-    /// Uses the counter as already incremented by SwitchState, so the fourth exit hides the
-    /// second-round UI.
+    /// Runs before SwitchState raises the counter, so it hides the prompt this turn showed.
     /// </summary>
     public override void ExitState(TrumpStateManager trumpStateManager)
     {

@@ -48,12 +48,12 @@ public class Player2RoundState : AbsRoundState
         RoundData roundData = roundStateManager.GetRoundData();
         if(playingAlone){
             if(roundStateManager.GetTricksCounter()%3 == 0){
-                CardSuite firstCardSuite = roundData.GetLastThrownCard().GetCardData().GetCardSuite();
+                CardSuite firstCardSuite = CardFunctions.GetSuiteOfCard(roundData.GetLastThrownCard(), currentGameData.GetTrumpSuite());
                 currentGameData.SetLeadingSuite(firstCardSuite);
             }
         }else{
             if(roundStateManager.GetTricksCounter()%4 == 0){
-                CardSuite firstCardSuite = roundData.GetLastThrownCard().GetCardData().GetCardSuite();
+                CardSuite firstCardSuite = CardFunctions.GetSuiteOfCard(roundData.GetLastThrownCard(), currentGameData.GetTrumpSuite());
                 currentGameData.SetLeadingSuite(firstCardSuite);
             }
         }

@@ -44,12 +44,12 @@ public class Player3RoundState : AbsRoundState
             // The count is read before RoundStateManager.SwitchState raises it, so a multiple of 3
             // or 4 means this was the trick's first card.
             if(roundStateManager.GetTricksCounter()%3 == 0){
-                CardSuite firstCardSuite = roundStateManager.GetRoundData().GetLastThrownCard().GetCardData().GetCardSuite();
+                CardSuite firstCardSuite = CardFunctions.GetSuiteOfCard(roundStateManager.GetRoundData().GetLastThrownCard(), currentGameData.GetTrumpSuite());
                 currentGameData.SetLeadingSuite(firstCardSuite);
             }
         }else{
             if(roundStateManager.GetTricksCounter()%4 == 0){
-                CardSuite firstCardSuite = roundStateManager.GetRoundData().GetLastThrownCard().GetCardData().GetCardSuite();
+                CardSuite firstCardSuite = CardFunctions.GetSuiteOfCard(roundStateManager.GetRoundData().GetLastThrownCard(), currentGameData.GetTrumpSuite());
                 currentGameData.SetLeadingSuite(firstCardSuite);
             }
         }

@@ -44,13 +44,13 @@ public class Player4RoundState : AbsRoundState
             // The leading suit is taken from the last thrown card, which is this player's card
             // when the trick count shows it opened the trick.
             if(roundStateManager.GetTricksCounter()%3 == 0){
-                CardSuite firstCardSuite = roundData.GetLastThrownCard().GetCardData().GetCardSuite();
+                CardSuite firstCardSuite = CardFunctions.GetSuiteOfCard(roundData.GetLastThrownCard(), currentGameData.GetTrumpSuite());
                 currentGameData.SetLeadingSuite(firstCardSuite);
             }
         }else{
 
             if(roundStateManager.GetTricksCounter()%4 == 0){
-                CardSuite firstCardSuite = roundData.GetLastThrownCard().GetCardData().GetCardSuite();
+                CardSuite firstCardSuite = CardFunctions.GetSuiteOfCard(roundData.GetLastThrownCard(), currentGameData.GetTrumpSuite());
                 currentGameData.SetLeadingSuite(firstCardSuite);
             }
         }

@@ -23,7 +23,7 @@ public class Player4TrumpState : AbsTrumpState
     }
 
     /// <summary>
-    /// Runs after the counter has already been incremented by SwitchState.
+    /// Runs before SwitchState raises the counter, so it hides the prompt this turn showed.
     /// </summary>
     public override void ExitState(TrumpStateManager trumpStateManager)
     {

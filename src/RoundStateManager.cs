@@ -118,7 +118,8 @@ public class RoundStateManager : MonoBehaviour
 
     /// <summary>
     /// Clears the four played-card slots and the leading suit so the first trick starts empty, then
-    /// gives the lead to the seat after the dealer, e.g. dealer 3 gives seat 0.
+    /// gives the lead to the seat after the dealer, e.g. dealer 3 gives seat 0, or to the seat after
+    /// that when it sits out.
     /// </summary>
     public void EnterStateMachine(){
         this.roundData.SetPlayer1Card(null);
@@ -129,6 +130,9 @@ public class RoundStateManager : MonoBehaviour
         int dealer = this.gameStateManager.GetCurrentGameData().GetDealer();
         gameStateManager.GetCurrentGameData().SetLeadingSuite(CardSuite.None);
         int startingIndex = (dealer + 1)%4;
+        // The lone player's partner sits out, so the seat after it leads instead.
+        if(gameStateManager.GetCurrentGameData().IsPlayingAlone() && startingIndex == (gameStateManager.GetCurrentGameData().GetAlonePlayer() + 2)%4)
+            startingIndex = (startingIndex + 1)%4;
         
         switch(startingIndex){
             case 0:
@@ -187,17 +191,17 @@ public class RoundStateManager : MonoBehaviour
             // A solo hand has three cards per trick, so a trick closes after throws 3, 6, 9 and so
             // on.
             if(this.tricksCounter%3 == 0){
-                currentGameData.SetLeadingSuite(CardSuite.None);
                 CardSuite trumpSuite = this.gameStateManager.GetCurrentGameData().GetTrumpSuite();
-                // All four slots are read here, including the sitting-out seat in a solo hand.
-                CardData player1CardData = this.roundData.GetPlayer1Card().GetCardData();
-                CardData player2CardData = this.roundData.GetPlayer2Card().GetCardData();
-                CardData player3CardData = this.roundData.GetPlayer3Card().GetCardData();
-                CardData player4CardData = this.roundData.GetPlayer4Card().GetCardData();
+                // The sitting-out seat's slot is null and RankCard skips it.
+                CardData player1CardData = this.roundData.GetPlayer1Card()?.GetCardData();
+                CardData player2CardData = this.roundData.GetPlayer2Card()?.GetCardData();
+                CardData player3CardData = this.roundData.GetPlayer3Card()?.GetCardData();
+                CardData player4CardData = this.roundData.GetPlayer4Card()?.GetCardData();
 
                 // The winner is a seat index 0 to 3; seats 0 and 2 form team 13 and seats 1 and 3
                 // form team 24.
-                int winningID = CardFunctions.RankCard(player1CardData,player2CardData,player3CardData,player4CardData,trumpSuite);
+                int winningID = CardFunctions.RankCard(player1CardData,player2CardData,player3CardData,player4CardData,trumpSuite,currentGameData.GetLeadingSuite());
+                currentGameData.SetLeadingSuite(CardSuite.None);
                 if(winningID == 0 || winningID == 2){
                     ScoreData scoreData = new ScoreData();
                     scoreData.SetTeam13Score(1);
@@ -307,8 +311,10 @@ public class RoundStateManager : MonoBehaviour
                     currentGameData.SetWinningTeam(AttackingTeam.Team24);
                     gameStateManager.SwitchState(gameEndedState);
                     return;
-                }else
+                }else{
                     gameStateManager.SwitchState(initializeState);
+                    return;
+                }
             }
 
 
@@ -317,14 +323,14 @@ public class RoundStateManager : MonoBehaviour
             // at least 1.
             if( this.tricksCounter%4 == 0 &&  this.tricksCounter != 0){
 
-                currentGameData.SetLeadingSuite(CardSuite.None);
                 CardSuite trumpSuite = this.gameStateManager.GetCurrentGameData().GetTrumpSuite();
                 CardData player1CardData = this.roundData.GetPlayer1Card().GetCardData();
                 CardData player2CardData = this.roundData.GetPlayer2Card().GetCardData();
                 CardData player3CardData = this.roundData.GetPlayer3Card().GetCardData();
                 CardData player4CardData = this.roundData.GetPlayer4Card().GetCardData();
 
-                int winningID = CardFunctions.RankCard(player1CardData,player2CardData,player3CardData,player4CardData,trumpSuite);
+                int winningID = CardFunctions.RankCard(player1CardData,player2CardData,player3CardData,player4CardData,trumpSuite,currentGameData.GetLeadingSuite());
+                currentGameData.SetLeadingSuite(CardSuite.None);
                 currentGameData = gameStateManager.GetCurrentGameData();
                 if(winningID == 0 || winningID == 2){
                     ScoreData scoreData = new ScoreData();
@@ -435,16 +441,13 @@ public class RoundStateManager : MonoBehaviour
                     Debug.Log("Team24 Switching");
                     return;
                 }
-                else
+                else{
                     gameStateManager.SwitchState(initializeState);
-                
-
-
+                    return;
+                }
             }
         }
         Debug.Log("Reaching Switching state");
-        // Also reached after a hand ends without a match win, so the next seat is still entered
-        // after the game state has moved to initialization.
         this.currentState = nextState;
 
         this.currentState.EnterState(this);

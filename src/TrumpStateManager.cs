@@ -23,6 +23,8 @@ public class TrumpStateManager : MonoBehaviour
         // Any seat index wraps into 0..3, e.g. 5 starts on player2State; a negative index leaves
         // currentState unchanged.
         firstState = firstState % 4;
+        // Each hand's trump selection counts its passes from zero.
+        counter = 0;
         switch (firstState)
         {
             case 0:
@@ -42,18 +44,16 @@ public class TrumpStateManager : MonoBehaviour
     }
     public void SwitchState(AbsTrumpState nextState)
     {
-        // The counter rises before the old state exits, so ExitState sees the new count; at 4 the
-        // exiting state already hides the second-round UI.
-        counter++;
+        // The old state exits before the counter rises, so it hides the prompt it showed.
         currentState.ExitState(this);
+        counter++;
         // After four passes the first round ends and the current suite is deactivated before the
         // next state enters.
         if(counter == 4)
         {
             SelectFromRemainingCards();
         }
-        // After eight passes nobody chose trump, so the game restarts from initialization and the
-        // counter is reset for the next round.
+        // After eight passes nobody chose trump, so the game restarts from initialization.
         if(counter == 8)
         {
             gameStateManager.SwitchState(initializationState);
@@ -105,8 +105,8 @@ public class TrumpStateManager : MonoBehaviour
 
     public int GetPlayer()
     {
-        // The seat whose turn it is, e.g. dealer 3 with counter 2 gives seat 1.
-        return (gameStateManager.GetCurrentGameData().GetDealer() + counter) % 4;
+        // The seat whose turn it is, e.g. dealer 3 with counter 2 gives seat 2.
+        return (gameStateManager.GetCurrentGameData().GetDealer() + counter + 1) % 4;
     }
 
     public int GetCounter()

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Example
+{
+    /// <summary>
+    /// Turns typed commands into what Unity's inspector, pointer and keyboard would deliver to the
+    /// running scene. Execute returns the seconds to wait before the next command, or -1 to quit.
+    /// </summary>
+    public class Host
+    {
+        public float Execute(string line)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) return 0;
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            string rest = line.Substring(words[0].Length).Trim();
+            try
+            {
+                switch (words[0])
+                {
+                    case "quit": return -1;
+                    case "wait": return float.Parse(rest, CultureInfo.InvariantCulture);
+                    case "show": Show(rest); return 0;
+                    case "press": Pointer<IPointerDownHandler>(rest, (h, e) => h.OnPointerDown(e)); return 0;
+                    case "release": Pointer<IPointerUpHandler>(rest, (h, e) => h.OnPointerUp(e)); return 0;
+                    case "hover": Pointer<IPointerEnterHandler>(rest, (h, e) => h.OnPointerEnter(e)); return 0;
+                    case "exit": Pointer<IPointerExitHandler>(rest, (h, e) => h.OnPointerExit(e)); return 0;
+                    case "click":
+                        Pointer<IPointerDownHandler>(rest, (h, e) => h.OnPointerDown(e));
+                        Pointer<IPointerUpHandler>(rest, (h, e) => h.OnPointerUp(e));
+                        return 0;
+                    case "mouse":
+                        Input.mousePosition = new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0);
+                        return 0;
+                    case "type": Type(rest); return 0;
+                    case "toggle":
+                        Find(rest.Substring(0, rest.LastIndexOf(' '))).GetComponent<Toggle>().isOn = rest.EndsWith(" on");
+                        return 0;
+                    case "set": SetField(rest); return 0;
+                    default: Call(line); return 0;
+                }
+            }
+            catch (Exception e)
+            {
+                if (e is TargetInvocationException t) e = t.InnerException;
+                Console.Out.WriteLine($"Error: {e.GetType().Name}: {e.Message}");
+                return 0;
+            }
+        }
+
+        /// <summary>A whole object name, or a path Parent/Child; inactive objects are found too.</summary>
+        public GameObject Find(string name)
+        {
+            string[] path = name.Split('/');
+            foreach (GameObject go in All())
+            {
+                if (go.name != path[0]) continue;
+                Transform t = path.Length == 1 ? go.transform : go.transform.Find(string.Join("/", path.Skip(1)));
+                if (t != null) return t.gameObject;
+            }
+            throw new ArgumentException($"no object named {name}");
+        }
+
+        static IEnumerable<GameObject> All()
+        {
+            var stack = new Stack<Transform>();
+            stack.Push(SceneManager.CurrentRoot.transform);
+            while (stack.Count > 0)
+            {
+                Transform t = stack.Pop();
+                yield return t.gameObject;
+                for (int i = t.childCount - 1; i >= 0; i--) stack.Push(t.GetChild(i));
+            }
+        }
+
+        /// <summary>Object.Method args: the object's name may hold spaces and dots.</summary>
+        void Call(string line)
+        {
+            string[] parts = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            for (int dot = line.IndexOf('.'); dot > 0; dot = line.IndexOf('.', dot + 1))
+            {
+                string name = line.Substring(0, dot);
+                string[] after = line.Substring(dot + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                GameObject go;
+                try { go = Find(name); } catch (ArgumentException) { continue; }
+                string[] args = after.Skip(1).ToArray();
+                foreach (MonoBehaviour component in go.GetComponents<MonoBehaviour>())
+                {
+                    MethodInfo method = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                        .FirstOrDefault(m => m.Name == after[0] && m.GetParameters().Length == args.Length);
+                    if (method == null) continue;
+                    object[] values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
+                    object result = method.Invoke(component, values);
+                    if (method.ReturnType != typeof(void)) Console.Out.WriteLine(SceneKit.Describe(result));
+                    return;
+                }
+                throw new ArgumentException($"{name} has no method {after[0]} taking {args.Length} arguments");
+            }
+            throw new ArgumentException($"unknown command: {line}");
+        }
+
+        static object Convert(string text, System.Type type)
+        {
+            if (type == typeof(string)) return text;
+            if (type.IsEnum) return Enum.Parse(type, text, true);
+            if (type == typeof(Vector2))
+            {
+                float[] v = text.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+                return new Vector2(v[0], v[1]);
+            }
+            return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+
+        void Pointer<T>(string name, Action<T, PointerEventData> deliver)
+        {
+            var data = new PointerEventData(EventSystem.current) { position = Input.mousePosition };
+            foreach (T handler in Find(name).GetComponents<T>()) deliver(handler, data);
+        }
+
+        void Type(string rest)
+        {
+            int space = rest.IndexOf(' ');
+            string name = space < 0 ? rest : rest.Substring(0, space);
+            Find(name).GetComponent<TMP_InputField>().text = space < 0 ? "" : rest.Substring(space + 1);
+        }
+
+        /// <summary>set Object Component.field value: an inspector edit, then OnValidate.</summary>
+        void SetField(string rest)
+        {
+            string[] words = rest.Split(' ');
+            string value = words[words.Length - 1], target = words[words.Length - 2];
+            GameObject go = Find(string.Join(" ", words.Take(words.Length - 2)));
+            string[] parts = target.Split('.');
+            Component component = go.GetComponents<Component>().First(c => c.GetType().Name == parts[0]);
+            FieldInfo field = SceneKit.FieldOf(component.GetType(), parts[1]);
+            field.SetValue(component, Convert(value, field.FieldType));
+            if (component is MonoBehaviour mono) Engine.Send(mono, "OnValidate");
+        }
+
+        void Show(string name)
+        {
+            if (name.Length == 0)
+            {
+                foreach (Transform child in SceneManager.CurrentRoot.transform) Console.Out.WriteLine(child.name);
+                return;
+            }
+            GameObject go = Find(name);
+            Console.Out.WriteLine($"{go.name} (active: {go.activeSelf})");
+            foreach (Component component in go.GetComponents<Component>())
+            {
+                Console.Out.WriteLine($"  {component.GetType().Name}");
+                if (component is RectTransform rect)
+                    Console.Out.WriteLine($"    anchoredPosition = {rect.anchoredPosition}, sizeDelta = {rect.sizeDelta}, rotation = {rect.localRotation}, scale = {rect.localScale}");
+                for (System.Type t = component.GetType(); t != null && t.Namespace != "UnityEngine"; t = t.BaseType)
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (f.IsPublic || f.IsDefined(typeof(SerializeField)))
+                            Console.Out.WriteLine($"    {f.Name} = {SceneKit.Describe(f.GetValue(component))}");
+            }
+            foreach (Transform child in go.transform) Console.Out.WriteLine($"  child: {child.name}");
+        }
+    }
+}
