@@ -6,6 +6,7 @@ using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.InputSystem;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -30,17 +31,21 @@ namespace Example
                     case "quit": return -1;
                     case "wait": return float.Parse(rest, CultureInfo.InvariantCulture);
                     case "show": Show(rest); return 0;
-                    case "press": Pointer<IPointerDownHandler>(rest, (h, e) => h.OnPointerDown(e)); return 0;
-                    case "release": Pointer<IPointerUpHandler>(rest, (h, e) => h.OnPointerUp(e)); return 0;
-                    case "hover": Pointer<IPointerEnterHandler>(rest, (h, e) => h.OnPointerEnter(e)); return 0;
-                    case "exit": Pointer<IPointerExitHandler>(rest, (h, e) => h.OnPointerExit(e)); return 0;
+                    case "press": Press(rest); return 0;
+                    case "release": Release(rest); return 0;
                     case "click":
-                        Pointer<IPointerDownHandler>(rest, (h, e) => h.OnPointerDown(e));
-                        Pointer<IPointerUpHandler>(rest, (h, e) => h.OnPointerUp(e));
+                        Press(rest);
+                        Release(rest);
                         return 0;
+                    case "hover":
+                        PointAt(Find(rest));
+                        Send<IPointerEnterHandler>(Find(rest), (h, e) => h.OnPointerEnter(e));
+                        return 0;
+                    case "exit": Send<IPointerExitHandler>(Find(rest), (h, e) => h.OnPointerExit(e)); return 0;
                     case "mouse":
-                        Input.mousePosition = new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0);
+                        MoveMouse(new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)));
                         return 0;
+                    case "escape": Perform("Escape"); return 0;
                     case "type": Type(rest); return 0;
                     case "toggle":
                         Find(rest.Substring(0, rest.LastIndexOf(' '))).GetComponent<Toggle>().isOn = rest.EndsWith(" on");
@@ -96,7 +101,7 @@ namespace Example
                 foreach (MonoBehaviour component in go.GetComponents<MonoBehaviour>())
                 {
                     MethodInfo method = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                        .FirstOrDefault(m => m.Name == after[0] && m.GetParameters().Length == args.Length);
+                        .FirstOrDefault(m => m.Name == after[0] && m.GetParameters().Length == args.Length && !m.ContainsGenericParameters);
                     if (method == null) continue;
                     object[] values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
                     object result = method.Invoke(component, values);
@@ -120,10 +125,90 @@ namespace Example
             return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 
-        void Pointer<T>(string name, Action<T, PointerEventData> deliver)
+        private GameObject hovered, pressed;
+        private Vector2 pressPosition;
+
+        /// <summary>
+        /// The left button (or "right") goes down: on the named object, the pointer moving onto it
+        /// first, or else on what is under the pointer; the Input System's action fires too.
+        /// </summary>
+        void Press(string name)
         {
-            var data = new PointerEventData(EventSystem.current) { position = Input.mousePosition };
-            foreach (T handler in Find(name).GetComponents<T>()) deliver(handler, data);
+            if (name == "right")
+            {
+                Perform("RightPressed");
+                return;
+            }
+            if (name.Length > 0) PointAt(Find(name));
+            pressed = name.Length > 0 ? Find(name) : Handler<IPointerDownHandler>(UnderPointer());
+            pressPosition = Input.mousePosition;
+            Perform("LeftPressed");
+            Send<IPointerDownHandler>(pressed, (h, e) => h.OnPointerDown(e));
+        }
+
+        /// <summary>The button comes up on the named object, or else on the one it went down on.</summary>
+        void Release(string name)
+        {
+            if (name == "right")
+            {
+                Perform("RightReleased");
+                return;
+            }
+            GameObject target = name.Length > 0 ? Find(name) : pressed;
+            pressed = null;
+            Perform("LeftReleased");
+            Send<IPointerUpHandler>(target, (h, e) => h.OnPointerUp(e));
+        }
+
+        void PointAt(GameObject go)
+        {
+            var rect = (RectTransform)go.transform;
+            MoveMouse((Vector2)rect.position + rect.rect.center);
+        }
+
+        /// <summary>The pointer moves: the position feeds the Input System, and exit and enter go
+        /// to the objects it leaves and reaches, as Unity's event system sends them.</summary>
+        void MoveMouse(Vector2 position)
+        {
+            Input.mousePosition = position;
+            Perform("MousePosition", position);
+            GameObject now = Handler<IPointerEnterHandler>(UnderPointer());
+            if (now == hovered) return;
+            Send<IPointerExitHandler>(hovered, (h, e) => h.OnPointerExit(e));
+            hovered = now;
+            Send<IPointerEnterHandler>(hovered, (h, e) => h.OnPointerEnter(e));
+        }
+
+        static GameObject UnderPointer()
+        {
+            var results = new List<RaycastResult>();
+            EventSystem.current.RaycastAll(new PointerEventData(EventSystem.current) { position = Input.mousePosition }, results);
+            return results.Count > 0 ? results[0].gameObject : null;
+        }
+
+        /// <summary>The object or nearest parent that handles the event.</summary>
+        static GameObject Handler<T>(GameObject go)
+        {
+            for (Transform t = go == null ? null : go.transform; t != null; t = t.parent)
+                if (t.GetComponent<T>() != null) return t.gameObject;
+            return null;
+        }
+
+        void Send<T>(GameObject go, Action<T, PointerEventData> deliver)
+        {
+            if (go == null) return;
+            var data = new PointerEventData(EventSystem.current) { position = Input.mousePosition, pressPosition = pressPosition };
+            foreach (T handler in go.GetComponents<T>()) deliver(handler, data);
+        }
+
+        /// <summary>The scene's input actions of that name fire at the start of the next frame.</summary>
+        static void Perform(string action, object value = null)
+        {
+            foreach (PlayerInput input in SceneManager.CurrentRoot.GetComponentsInChildren<PlayerInput>(true))
+            {
+                InputAction found = input.actions?.FindAction(action);
+                if (found != null) Engine.Context.Post(_ => found.Perform(value), null);
+            }
         }
 
         void Type(string rest)

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.InputSystem;
 using UnityEngine.UI;
 using static Example.SceneKit;
 
@@ -23,6 +24,8 @@ namespace Example
             Child(root, "EventSystem").AddComponent<EventSystem>();
             var logger = Child(root, "DummyTextLogger").AddComponent<DummyTextLogger>();
             var cursor = Child(root, "MouseCursorSetter").AddComponent<MouseCursorSetter>();
+            Set(Get(cursor, "normalMouseData"), "mouseTexture", new Texture2D { name = "Arrow" });
+            Set(Get(cursor, "pressedMouseData"), "mouseTexture", new Texture2D { name = "Hand" });
 
             // Seats: 1 at the bottom (face up), 2 left, 3 top, 4 right, five slots each.
             var players = new Player[4];
@@ -72,6 +75,8 @@ namespace Example
             Set(commonCardData.GetDeactivationHolder(), "cardColor", new Color(0.6f, 0.6f, 0.6f));
             Set(commonCardData.GetNormalHolder(), "deckSize", new Vector2(100, 140));
             var throwEvent = Asset<CardThrowingEvent>("CardThrowEvent");
+            var holdEvent = Asset<CardDragEvent>("CardHoldEvent");
+            var releaseEvent = Asset<CardDragEvent>("CardReleaseEvent");
             var deck = new List<CardData>();
             foreach (CardSuite suit in Suits)
                 foreach (int number in Numbers)
@@ -89,6 +94,8 @@ namespace Example
             var prefabCard = cardPrefab.AddComponent<Card>();
             Set(prefabCard, "commonCardData", commonCardData);
             Set(prefabCard, "cardThrowingEvent", throwEvent);
+            Set(prefabCard, "cardDragEvent", holdEvent);
+            Set(prefabCard, "cardReleaseEvent", releaseEvent);
             Set(prefabCard, "cardData", Asset<CardData>("Card"));
 
             // State objects.
@@ -206,6 +213,20 @@ namespace Example
             Set(playingAlone, "playingAloneShower", aloneShower);
             Set(roundState, "roundStateManager", roundStateManager);
             Set(gameEnded, "initializeState", initialize);
+
+            // Pointer input: the Input System's actions and the card drag.
+            GameObject controlsObject = Child(root, "Controls");
+            var actions = Asset<InputActionAsset>("Controls");
+            foreach (string action in new[] { "LeftPressed", "LeftReleased", "RightPressed", "RightReleased", "Escape", "MousePosition" })
+                actions.AddAction(action);
+            controlsObject.AddComponent<PlayerInput>().actions = actions;
+            var controls = controlsObject.AddComponent<Controls>();
+            var dragManager = Child(root, "CardDragManager").AddComponent<CardDragManager>();
+            Set(dragManager, "cardDragHoldEvents", holdEvent);
+            Set(dragManager, "cardDragReleaseEvent", releaseEvent);
+            Set(dragManager, "playingArea", playingArea);
+            Set(dragManager, "controls", controls);
+            Set(dragManager, "cardThrower", thrower);
 
             // The panel the player clicks.
             var tool = Child(root, "GameFlowTool").AddComponent<GameFlowTool>();

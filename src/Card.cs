@@ -196,6 +196,9 @@ public class Card : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IP
             return;
         }
 
+        // Hand the card to the drag manager
+        cardDragEvent.RaiseCardDragEvent(this);
+
         // Set the size of the card
         CardUIFunctions.PerformInterpolation(gameObject, commonCardData.GetSelectedHolder(), cardData);
 
@@ -209,11 +212,14 @@ public class Card : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IP
             return;
         }
 
-        // Raises the throw event before tweening back to normal size, so listeners see the card
-        // still at selected size.
+        // Raises the drag release and, for a click, the throw event before tweening back to normal
+        // size, so listeners see the card still at selected size. A dragged card is thrown or
+        // returned by the drag manager.
         MouseCursorSetter.Instance.SetDefaultMouseCursor();
+        cardReleaseEvent.RaiseCardDragEvent(this);
         // Raise the throw event for this card
-        cardThrowingEvent.RaiseCardThrowEvent(this);
+        if (eventData.position == eventData.pressPosition)
+            cardThrowingEvent.RaiseCardThrowEvent(this);
 
         // Set the size of the card
         CardUIFunctions.PerformInterpolation(gameObject, commonCardData.GetNormalHolder(), cardData);

@@ -48,9 +48,11 @@ public class CardDragManager : MonoBehaviour {
 
 	public void ReleaseCard(Card card) {
 		RectTransform rectTransform = card.GetComponent<RectTransform>();
-		// A card dropped over the playing area is thrown, and the return tween is skipped.
+		// A card dropped over the playing area is thrown, and played when it is the current seat's
+		// legal card; the return tween is skipped.
 		if (playingArea.IsOverPlayingArea()) {
 			playingArea.ThrowCards(currentCard, CardThrowDirection.Up);
+			cardThrower.ThrowCards(currentCard, CardThrowDirection.Up, true);
 			currentCard = null;
 			return;
 		}

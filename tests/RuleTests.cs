@@ -103,7 +103,8 @@ public class RuleTests
         // The last trick goes to seat 0's right bower.
         var roundData = table.Get<RoundData>("RoundData");
         List<Card> hand = table.Seat(0).GetCards();
-        hand[0].SetCardData(table.Card("Spade: J"));
+        string[] lastTrick = { "Spade: J", "Heart: 9", "Heart: 10", "Heart: Q" };
+        for (int i = 0; i < 4; i++) hand[i].SetCardData(table.Card(lastTrick[i]));
         roundData.SetPlayer1Card(hand[0]);
         roundData.SetPlayer2Card(hand[1]);
         if (!alone) roundData.SetPlayer3Card(hand[2]);

@@ -1,0 +1,70 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs P1 and P2 on the table: seat 1's card under the pointer, and dragging it.
+/// </summary>
+public class PointerTests
+{
+    // Seat 2 orders up, drops the spade jack and leads hearts; seat 1 then holds two hearts.
+    static Table HeartsLedToSeat1()
+    {
+        var table = new Table(dealer: 0);
+        table.Arrange("Spade: 9", TableTests.Hands);
+        table.Do("GameFlowTool.OrderItUpPlayer2");
+        table.Do("GameFlowTool.Player2Card0");
+        table.Do("GameFlowTool.Player2PlayTeam");
+        table.Throw("Heart: 9");
+        table.Throw("Heart: 10");
+        table.Throw("Diamond: K");
+        return table;
+    }
+
+    static Vector2 Size(Table table, string card) => ((RectTransform)table.Host.Find(card).transform).sizeDelta;
+
+    [Fact]
+    public void P1_HoverPressAndReleaseLooksOnAPlayableCardOnly()
+    {
+        var table = HeartsLedToSeat1();
+        table.Do("hover Heart: A", 1);
+        Assert.Equal(new Vector2(110, 150), Size(table, "Heart: A"));
+        Assert.Equal("Hand", Cursor.Texture.name);
+        Assert.Equal(1, table.Host.Find("Heart: A").GetComponent<Canvas>().sortingOrder);
+        table.Do("exit Heart: A", 1);
+        Assert.Equal(new Vector2(100, 100), Size(table, "Heart: A"));
+        Assert.Equal("Arrow", Cursor.Texture.name);
+        Assert.Equal(0, table.Host.Find("Heart: A").GetComponent<Canvas>().sortingOrder);
+
+        // Clubs don't follow hearts: the card stays deactivated.
+        table.Do("hover Club: 9", 1);
+        Assert.Equal("Arrow", Cursor.Texture.name);
+        Assert.Equal(0, table.Host.Find("Club: 9").GetComponent<Canvas>().sortingOrder);
+
+        table.Do("press Heart: A", 1);
+        Assert.Equal(new Vector2(120, 165), Size(table, "Heart: A"));
+        table.Do("release", 1.5f);
+        // The ace closes the trick and takes it.
+        Assert.Equal(1, table.Data.GetTeam13Tricks());
+    }
+
+    [Fact]
+    public void P2_ADraggedCardIsPlayedOverTheAreaAndReturnsElsewhere()
+    {
+        var table = HeartsLedToSeat1();
+        var card = (RectTransform)table.Host.Find("Heart: J").transform;
+        table.Do("press Heart: J");
+        table.Do("mouse 500 700", 0.3f);
+        Assert.NotEqual(Vector2.zero, card.anchoredPosition);
+        Assert.NotEqual(0f, card.localRotation.eulerAngles.z);
+        table.Do("release", 1);
+        Assert.Equal(Vector2.zero, card.anchoredPosition);
+        Assert.Equal(0f, card.localRotation.eulerAngles.z);
+        Assert.True(card.GetComponent<Card>().GetAllowHoverEnter());
+        Assert.Null(table.Get<RoundData>("RoundData").GetPlayer1Card());
+
+        table.Do("press Heart: J");
+        table.Do("mouse 960 540", 0.3f);
+        table.Do("release", 1);
+        Assert.Equal(1, table.Data.GetTeam13Tricks());
+    }
+}
