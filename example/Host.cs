@@ -37,10 +37,7 @@ namespace Example
                         Press(rest);
                         Release(rest);
                         return 0;
-                    case "hover":
-                        PointAt(Find(rest));
-                        Send<IPointerEnterHandler>(Find(rest), (h, e) => h.OnPointerEnter(e));
-                        return 0;
+                    case "hover": Hover(Find(rest)); return 0;
                     case "exit": Send<IPointerExitHandler>(Find(rest), (h, e) => h.OnPointerExit(e)); return 0;
                     case "mouse":
                         MoveMouse(new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)));
@@ -125,8 +122,9 @@ namespace Example
             return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 
-        private GameObject hovered, pressed;
+        private GameObject hovered, pressed, dragged;
         private Vector2 pressPosition;
+        private bool dragging;
 
         /// <summary>
         /// The left button (or "right") goes down: on the named object, the pointer moving onto it
@@ -141,6 +139,7 @@ namespace Example
             }
             if (name.Length > 0) PointAt(Find(name));
             pressed = name.Length > 0 ? Find(name) : Handler<IPointerDownHandler>(UnderPointer());
+            dragged = Handler<IDragHandler>(name.Length > 0 ? Find(name) : UnderPointer());
             pressPosition = Input.mousePosition;
             Perform("LeftPressed");
             Send<IPointerDownHandler>(pressed, (h, e) => h.OnPointerDown(e));
@@ -158,6 +157,19 @@ namespace Example
             pressed = null;
             Perform("LeftReleased");
             Send<IPointerUpHandler>(target, (h, e) => h.OnPointerUp(e));
+            if (dragging) Send<IEndDragHandler>(dragged, (h, e) => h.OnEndDrag(e));
+            dragging = false;
+            dragged = null;
+        }
+
+        /// <summary>The pointer moves onto the object, which gets the enter even when it is no raycast target.</summary>
+        void Hover(GameObject go)
+        {
+            PointAt(go);
+            if (hovered == go) return;
+            Send<IPointerExitHandler>(hovered, (h, e) => h.OnPointerExit(e));
+            hovered = go;
+            Send<IPointerEnterHandler>(go, (h, e) => h.OnPointerEnter(e));
         }
 
         void PointAt(GameObject go)
@@ -166,12 +178,20 @@ namespace Example
             MoveMouse((Vector2)rect.position + rect.rect.center);
         }
 
-        /// <summary>The pointer moves: the position feeds the Input System, and exit and enter go
-        /// to the objects it leaves and reaches, as Unity's event system sends them.</summary>
+        /// <summary>The pointer moves: the position feeds the Input System, exit and enter go to the
+        /// objects it leaves and reaches, and with the button down the pressed object is dragged, as
+        /// Unity's event system sends them.</summary>
         void MoveMouse(Vector2 position)
         {
+            Vector2 from = Input.mousePosition;
             Input.mousePosition = position;
             Perform("MousePosition", position);
+            if (dragged != null)
+            {
+                if (!dragging) Send<IBeginDragHandler>(dragged, (h, e) => h.OnBeginDrag(e), from);
+                dragging = true;
+                Send<IDragHandler>(dragged, (h, e) => h.OnDrag(e));
+            }
             GameObject now = Handler<IPointerEnterHandler>(UnderPointer());
             if (now == hovered) return;
             Send<IPointerExitHandler>(hovered, (h, e) => h.OnPointerExit(e));
@@ -194,10 +214,10 @@ namespace Example
             return null;
         }
 
-        void Send<T>(GameObject go, Action<T, PointerEventData> deliver)
+        void Send<T>(GameObject go, Action<T, PointerEventData> deliver, Vector2? at = null)
         {
             if (go == null) return;
-            var data = new PointerEventData(EventSystem.current) { position = Input.mousePosition, pressPosition = pressPosition };
+            var data = new PointerEventData(EventSystem.current) { position = at ?? Input.mousePosition, pressPosition = pressPosition };
             foreach (T handler in go.GetComponents<T>()) deliver(handler, data);
         }
 

@@ -8,6 +8,7 @@ namespace Example
     {
         public static void Register()
         {
+            SceneManager.AddScene(0, MenuScene.Build);
             SceneManager.AddScene(1, TableScene.Build);
         }
 
@@ -16,6 +17,8 @@ namespace Example
             switch (name)
             {
                 case "table": return TableScene.Build();
+                case "widgets": return WidgetsScene.Build();
+                case "menu": return MenuScene.Build();
                 default: return null;
             }
         }

@@ -87,7 +87,7 @@ public class LoginPageTab : AbsUITabManager
 
     private void Warn(GameObject warning, string message, bool doWarn = true)
     {
-        warning.GetComponentInChildren<TMP_Text>().text = message;
+        warning.GetComponentInChildren<TMP_Text>(true).text = message;
         warning.SetActive(doWarn);
     }
 }

@@ -36,8 +36,7 @@ public class MultiplayerManager : MonoBehaviour
             Debug.LogWarning("Player in not created, Cannot join");
             return;
         }
-        // The refresh token, not the access token, is sent as the bearer token for this request.
-        WebResponse response = await Web.PostAsync(serverUrl + "playing-room/create-update", player, null, authHandler.RefreshToken);
+        WebResponse response = await Web.PostAsync(serverUrl + "playing-room/create-update", player, null, authHandler.AccessToken);
         if (response.StatusCode > 100 && response.StatusCode < 299)
         {
             OnRoomJoined?.Invoke(player);
@@ -60,16 +59,14 @@ public class MultiplayerManager : MonoBehaviour
             {
                 return;
             }
-            // Room updates are subscribed to only on 201; each update replaces socketHandler with
-            // a new connection to the id that was sent.
+            // Room updates are subscribed to only on 201.
             if (response.StatusCode == 201)
             {
                 socketHandler.Recieve("roomUpdates", (message) =>
                 {
                     print(message);
-                    print(JObject.Parse(message.ToString()));
-                    RoomResponse result = JsonConvert.DeserializeObject<RoomResponse>(message.ToString());
-                    socketHandler = new SocketHandler(socketUrl, result.data._id);
+                    print(JObject.Parse(message.GetValue(0).ToString()));
+                    RoomResponse result = JsonConvert.DeserializeObject<RoomResponse>(message.GetValue(0).ToString());
                     OnRoomUpdate?.Invoke(result);
                 });
             }
@@ -95,7 +92,7 @@ public class MultiplayerManager : MonoBehaviour
         socketHandler.Recieve("OrderOrPass", upcard => {
             if(playerOrderUp)
             {
-                socketHandler.Emit("OrderUp", upcard);
+                socketHandler.Emit("OrderUp", JObject.Parse(upcard.GetValue(0).ToString()));
                 socketHandler.Recieve("GoAloneOrTeam", a => {
                     bool GoAlone = false;
                     socketHandler.Emit("GoAlone", GoAlone);

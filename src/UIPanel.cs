@@ -202,17 +202,15 @@ public class UIPanel : MonoBehaviour, IPointerEnterHandler, IPointerDownHandler,
     {
         var uiDataHolder = expnadBehaviour.GetUIDataHolder();
         var uiGraphicsState = expnadBehaviour.GetUIGraphicsData();
-        Vector2 mainSize = (Vector2)uiDataHolder.GetUiSize();
         Sprite mainSprite = uiGraphicsState.GetUISprite();
         Color mainColor = uiGraphicsState.GetUIColor();
         float outlineThickness = uiGraphicsState.GetOutlineThickness();
         float outlineRadius = uiGraphicsState.GetOutlineRadius();
         Sprite outlineSprite = uiGraphicsState.GetOutlineSprite();
         Color outlineColor = uiGraphicsState.GetOutlineColor();
-        // The holder is dereferenced before this null check, so a null holder already fails above.
         if (uiDataHolder != null && uiDataHolder.GetAllowSizeChange())
         {
-            mainImage.rectTransform.sizeDelta = mainSize;
+            mainImage.rectTransform.sizeDelta = (Vector2)uiDataHolder.GetUiSize();
         }
 
         mainImage.sprite = mainSprite;

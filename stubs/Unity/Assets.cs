@@ -50,9 +50,10 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Keys with string or int values, written to a JSON file on each change. The file is
-    /// PlayerPrefs.FilePath: the environment variable UNITY_PLAYERPREFS if set, else
-    /// "playerprefs.json" in the current directory.
+    /// Keys with string or int values, written to a JSON file on each change and read back on first
+    /// use, so they survive a restart. The file is PlayerPrefs.FilePath (set by the host or a test):
+    /// the environment variable UNITY_PLAYERPREFS if set, else "playerprefs.json" in the current
+    /// directory.
     /// </summary>
     public static class PlayerPrefs
     {
@@ -92,8 +93,8 @@ namespace UnityEngine
             }
         }
 
-        public static string GetString(string key, string defaultValue = "") =>
-            Data.strings.TryGetValue(key, out string value) ? value : defaultValue;
+        public static string GetString(string key) =>
+            Data.strings.TryGetValue(key, out string value) ? value : "";
 
         public static void SetString(string key, string value)
         {
@@ -101,9 +102,6 @@ namespace UnityEngine
             Data.strings[key] = value ?? "";
             Save();
         }
-
-        public static int GetInt(string key, int defaultValue = 0) =>
-            Data.ints.TryGetValue(key, out int value) ? value : defaultValue;
 
         public static void SetInt(string key, int value)
         {
@@ -114,18 +112,7 @@ namespace UnityEngine
 
         public static bool HasKey(string key) => Data.strings.ContainsKey(key) || Data.ints.ContainsKey(key);
 
-        public static void DeleteKey(string key)
-        {
-            if (Data.strings.Remove(key) | Data.ints.Remove(key)) Save();
-        }
-
-        public static void DeleteAll()
-        {
-            store = new Store();
-            Save();
-        }
-
-        public static void Save()
+        static void Save()
         {
             string directory = Path.GetDirectoryName(Path.GetFullPath(filePath));
             Directory.CreateDirectory(directory);

@@ -1,6 +1,6 @@
 // Stand-in for UnityWebRequest (UnityEngine.Networking): a real HTTP request through HttpClient on a
 // background task; the operation SendWebRequest returns is done when the answer (or the failure)
-// is in.
+// is in. No answer gives responseCode 0 and the failure's text as the error.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,73 +12,47 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-    public class UploadHandler : IDisposable
+    public class DownloadHandler
     {
-        public byte[] data { get; protected set; }
-        public string contentType { get; set; }
-        public void Dispose() { }
-    }
-
-    public class UploadHandlerRaw : UploadHandler
-    {
-        public UploadHandlerRaw(byte[] data) { this.data = data; }
-    }
-
-    public class DownloadHandler : IDisposable
-    {
-        public byte[] data { get; internal set; }
+        internal byte[] data;
         public string text => data == null ? "" : Encoding.UTF8.GetString(data);
-        public void Dispose() { }
     }
-
-    public class DownloadHandlerBuffer : DownloadHandler { }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
-
-        private const string kHttpVerbGET = "GET";
-        private const string kHttpVerbPOST = "POST";
+        public enum Result { InProgress, Success, ConnectionError, ProtocolError }
 
         private static readonly HttpClient client = new HttpClient();
 
+        private readonly string url;
+        private readonly string method;
+        private readonly byte[] body;
+        private readonly string contentType;
         private readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>();
         private Dictionary<string, string> responseHeaders;
         private readonly CancellationTokenSource cancel = new CancellationTokenSource();
         private UnityWebRequestAsyncOperation operation;
 
-        public UnityWebRequest(string url, string method)
+        private UnityWebRequest(string url, string method, byte[] body = null, string contentType = null)
         {
             this.url = url;
             this.method = method;
+            this.body = body;
+            this.contentType = contentType;
         }
 
-        public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler) : this(url, method)
-        {
-            this.downloadHandler = downloadHandler;
-            this.uploadHandler = uploadHandler;
-        }
-
-        public string url { get; set; }
-        public string method { get; set; }
-        public UploadHandler uploadHandler { get; set; }
-        public DownloadHandler downloadHandler { get; set; }
+        public DownloadHandler downloadHandler { get; } = new DownloadHandler();
         public long responseCode { get; private set; }
         public Result result { get; private set; } = Result.InProgress;
         public string error { get; private set; }
-        public bool isDone => operation != null && operation.isDone;
 
-        public static UnityWebRequest Get(string uri) =>
-            new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
+        public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, "GET");
 
         /// <summary>A POST whose body is the text in UTF-8, sent with the given content type.</summary>
-        public static UnityWebRequest Post(string uri, string postData, string contentType)
-        {
-            var upload = new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = contentType };
-            return new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), upload);
-        }
+        public static UnityWebRequest Post(string uri, string postData, string contentType) =>
+            new UnityWebRequest(uri, "POST", Encoding.UTF8.GetBytes(postData ?? ""), contentType);
 
         public void SetRequestHeader(string name, string value) => requestHeaders[name] = value;
 
@@ -97,10 +71,10 @@ namespace UnityEngine.Networking
         HttpRequestMessage BuildMessage()
         {
             var message = new HttpRequestMessage(new HttpMethod(method), url);
-            if (uploadHandler != null && uploadHandler.data != null)
+            if (body != null)
             {
-                message.Content = new ByteArrayContent(uploadHandler.data);
-                string type = requestHeaders.TryGetValue("Content-Type", out string set) ? set : uploadHandler.contentType;
+                message.Content = new ByteArrayContent(body);
+                string type = requestHeaders.TryGetValue("Content-Type", out string set) ? set : contentType;
                 if (!string.IsNullOrEmpty(type)) message.Content.Headers.ContentType = MediaTypeHeaderValue.Parse(type);
             }
             foreach (var header in requestHeaders)
@@ -118,11 +92,11 @@ namespace UnityEngine.Networking
             {
                 using (HttpResponseMessage response = await client.SendAsync(message, cancel.Token))
                 {
-                    byte[] body = await response.Content.ReadAsByteArrayAsync(cancel.Token);
+                    byte[] answer = await response.Content.ReadAsByteArrayAsync(cancel.Token);
                     responseHeaders = response.Headers.Concat(response.Content.Headers)
                         .GroupBy(h => h.Key)
                         .ToDictionary(g => g.Key, g => string.Join(", ", g.SelectMany(h => h.Value)));
-                    if (downloadHandler != null) downloadHandler.data = body;
+                    downloadHandler.data = answer;
                     responseCode = (long)response.StatusCode;
                     if (responseCode >= 400)
                     {
@@ -149,8 +123,6 @@ namespace UnityEngine.Networking
         public void Dispose()
         {
             if (operation != null && !operation.isDone) cancel.Cancel();
-            uploadHandler?.Dispose();
-            downloadHandler?.Dispose();
         }
     }
 }

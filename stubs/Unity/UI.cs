@@ -1,7 +1,7 @@
 // Stand-in for Unity UI (UnityEngine.UI): Graphic, Image, the Selectable controls (Button, Toggle,
-// Slider), ScrollRect, the layout groups with a layout pass at the end of each frame, and, in
-// UnityEngine, Canvas, Camera, RectOffset and RectTransformUtility. Nothing is drawn: a graphic keeps
-// what it was asked to show.
+// Slider), ScrollRect, the layout groups, the canvas update at the end of each frame (layout pass,
+// then the graphics are drawn) and, in UnityEngine, Canvas, Camera, RectOffset and
+// RectTransformUtility. Nothing is drawn: a graphic keeps what it was asked to show.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -73,7 +73,11 @@ namespace UnityEngine.UI
         [SerializeField] private Color m_Color = Color.white;
         [SerializeField] private bool m_RaycastTarget = true;
 
-        protected Graphic() => live.Add(this);
+        protected Graphic()
+        {
+            live.Add(this);
+            CanvasUpdate.Hook();
+        }
 
         public virtual Color color { get => m_Color; set { m_Color = value; SetVerticesDirty(); } }
         public bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
@@ -85,6 +89,26 @@ namespace UnityEngine.UI
 
         public virtual void SetVerticesDirty() => verticesDirty = true;
         public virtual void SetAllDirty() => SetVerticesDirty();
+
+        /// <summary>The canvas draws the graphic, after the layout pass; a graphic may record what it would draw.</summary>
+        internal virtual void Draw() { }
+    }
+
+    /// <summary>Each frame, after LateUpdate: the layout groups lay out, then the active graphics are drawn.</summary>
+    internal static class CanvasUpdate
+    {
+        internal static void Hook()
+        {
+            Engine.EndOfFrame -= Run;
+            Engine.EndOfFrame += Run;
+        }
+
+        static void Run()
+        {
+            LayoutGroup.LayoutPass();
+            foreach (Graphic g in Graphic.Live)
+                if (g.isActiveAndEnabled) g.Draw();
+        }
     }
 
     public class MaskableGraphic : Graphic { }
@@ -244,7 +268,7 @@ namespace UnityEngine.UI
     }
 
     /// <summary>
-    /// A layout group lays out its active children each frame, after LateUpdate: input horizontal,
+    /// A layout group lays out its active children each frame in the canvas update: input horizontal,
     /// input vertical, then set horizontal, set vertical.
     /// </summary>
     public abstract class LayoutGroup : MonoBehaviour
@@ -259,8 +283,7 @@ namespace UnityEngine.UI
         protected LayoutGroup()
         {
             groups.Add(this);
-            Engine.EndOfFrame -= LayoutPass;
-            Engine.EndOfFrame += LayoutPass;
+            CanvasUpdate.Hook();
         }
 
         public RectOffset padding { get => m_Padding; set => m_Padding = value; }
@@ -304,7 +327,7 @@ namespace UnityEngine.UI
             rect.anchoredPosition = anchored;
         }
 
-        static void LayoutPass()
+        internal static void LayoutPass()
         {
             groups.RemoveAll(g => g.destroyed);
             foreach (LayoutGroup g in groups.ToArray())

@@ -10,9 +10,10 @@ const HOST = '127.0.0.1';
 const PORT = Number(process.env.PORT) || 3001;
 const SEATS = 4;
 
-const users = [];           // { _id, userName, email, salt, hash }
-const sessions = new Map(); // access or refresh token -> { user, accessToken, refreshToken }
-const rooms = new Map();    // _id -> { _id, players, entryFee, gameLevel, hand }
+const users = [];                // { _id, userName, email, salt, hash }
+const accessTokens = new Map();  // access (session) token -> session { user, accessToken, refreshToken }
+const refreshTokens = new Map(); // refresh token -> the same session
+const rooms = new Map();         // _id -> { _id, players, entryFee, gameLevel, hand }
 
 const newId = () => crypto.randomBytes(12).toString('hex');
 const newToken = () => crypto.randomBytes(32).toString('hex');
@@ -31,14 +32,14 @@ const fail = (res, code, msg) => send(res, code, envelope(code, msg, null));
 
 function openSession(user) {
   const session = { user, accessToken: newToken(), refreshToken: newToken() };
-  sessions.set(session.accessToken, session);
-  sessions.set(session.refreshToken, session);
+  accessTokens.set(session.accessToken, session);
+  refreshTokens.set(session.refreshToken, session);
   return session;
 }
 
 function dropSession(session) {
-  sessions.delete(session.accessToken);
-  sessions.delete(session.refreshToken);
+  accessTokens.delete(session.accessToken);
+  refreshTokens.delete(session.refreshToken);
 }
 
 function register(body, res) {
@@ -69,19 +70,18 @@ function login(body, res) {
 }
 
 function refresh(body, res) {
-  // The client sends the refresh token as a JSON string body.
-  const token = typeof body === 'string' ? body : body && body.refreshToken;
-  const old = sessions.get(token);
-  if (!old || old.refreshToken !== token) return fail(res, 401, 'invalid refresh token');
+  // The client sends the refresh token as a JSON string body; only a refresh token is taken.
+  const old = typeof body === 'string' ? refreshTokens.get(body) : undefined;
+  if (!old) return fail(res, 401, 'invalid refresh token');
   dropSession(old);
   const s = openSession(old.user);
   send(res, 200, { message: 'tokens refreshed', data: { accessToken: s.accessToken, refreshToken: s.refreshToken } });
 }
 
 function createUpdate(req, body, res) {
-  // Either token of a live session is accepted: MultiplayerManager sends the refresh token.
+  // Only the session (access) token is accepted here; the refresh token is for /user/refresh.
   const match = /^Bearer\s+(\S+)$/i.exec(req.headers.authorization || '');
-  const session = match && sessions.get(match[1]);
+  const session = match && accessTokens.get(match[1]);
   if (!session) return fail(res, 401, 'missing or invalid token');
   // The player is the user in the body, or the token's user when the body names none.
   const named = body && typeof body.userName === 'string' && body.userName !== '';
