@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
+using UnityEngine.InputSystem;
 using UnityEngine.UI;
 using UnityEngine.UI.ProceduralImage;
 using static Example.SceneKit;
@@ -206,6 +207,31 @@ namespace Example
             var edge = Modified<OnlyOneEdgeModifier>(root, "OneEdgeImage", 580, 120, 60);
             Set(edge, "radius", 20f);
             Set(edge, "side", OnlyOneEdgeModifier.ProceduralImageEdge.Top);
+
+            // P3: the input testers, right of the scroll view.
+            GameObject controlsObject = Child(root, "Controls");
+            var actions = Asset<InputActionAsset>("Controls");
+            foreach (string action in new[] { "LeftPressed", "LeftReleased", "RightPressed", "RightReleased", "Escape", "MousePosition" })
+                actions.AddAction(action);
+            controlsObject.AddComponent<PlayerInput>().actions = actions;
+            var controlsTester = Child(root, "ControlsTester", 300, -300, 300, 40).AddComponent<ControlsTester>();
+            Set(controlsTester, "controls", controlsObject.AddComponent<Controls>());
+            Set(controlsTester, "mousePositionText", Child(controlsTester.gameObject, "MousePositionText", 0, 0, 300, 40).AddComponent<TextMeshProUGUI>());
+            Child(root, "OverTester", 300, -180, 150, 100).AddComponent<Image>().gameObject.AddComponent<OverTester>();
+            var raycastTester = Child(root, "GraphicRaycasterTester").AddComponent<GraphicRaycasterTester>();
+            Set(raycastTester, "currentImage", Child(root, "RaycastImage", 500, -180, 150, 100).AddComponent<Image>());
+            Set(raycastTester, "alphaThreshold", 0.5f);
+            var areaTester = Child(root, "PlayingAreaImageTester", 680, -180, 120, 100).AddComponent<Image>().gameObject.AddComponent<PlayingAreaImageTester>();
+            Set(areaTester, "playingAreaPos", new Vector2(680, -180));
+            Set(areaTester, "imageSize", new Vector2(120, 100));
+            var tweenTester = Child(root, "DotweenTester", 820, -180, 60, 60).AddComponent<DotweenTester>();
+            foreach (string time in new[] { "moveTime", "scaleTime", "rotationTime" }) Set(tweenTester, time, 0.5f);
+            Set(tweenTester, "maxScale", 0.5f);
+            Set(tweenTester, "displacement", new Vector3(0, -100, 0));
+            Set(tweenTester, "finalRotation", new Vector3(0, 0, 90));
+            var reparenting = Child(root, "ReparentingTester").AddComponent<ReparentingTester>();
+            reparenting.targetRectTransform = (RectTransform)root.transform.Find("OverTester");
+            reparenting.canvas = root.GetComponent<Canvas>();
 
             root.SetActive(true);
             return root;

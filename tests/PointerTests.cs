@@ -67,4 +67,29 @@ public class PointerTests
         table.Do("release", 1);
         Assert.Equal(1, table.Data.GetTeam13Tricks());
     }
+
+    [Fact]
+    public void P3_TheInputTestersLogAndSetWhatTheySay()
+    {
+        var widgets = new Widgets();
+        widgets.Do("mouse 1260 350", 0.1f);
+        widgets.Do("mouse 100 100", 0.1f);
+        foreach (string command in new[] { "press", "release", "press right", "release right", "escape" })
+            widgets.Do(command, 0.1f);
+        foreach (string line in new[] { "Entering over the area", "OverTester", "Exiting over the area.", "Left Pressed", "Left Hold",
+                                        "Left Released", "Right Pressed", "Right Released", "Escape Pressed",
+                                        "Position Relative to Canvas Top-Left: (300.00, 1260.00)" })
+            Assert.Contains(line, widgets.Output);
+        Assert.Equal("Mouse Position:(100.00, 100.00)", widgets.Get<TMPro.TextMeshProUGUI>("MousePositionText").text);
+
+        widgets.Do("GraphicRaycasterTester.SetImageThrehsold");
+        Assert.Equal(0.5f, widgets.Get<UnityEngine.UI.Image>("RaycastImage").alphaHitTestMinimumThreshold);
+        widgets.Do("set PlayingAreaImageTester PlayingAreaImageTester.imageSize 80,60");
+        Assert.Equal(new Vector2(80, 60), widgets.Rect("PlayingAreaImageTester").sizeDelta);
+        widgets.Do("DotweenTester.PerformOperation", 2);
+        RectTransform tweened = widgets.Rect("DotweenTester");
+        Assert.Equal(new Vector2(820, -280), tweened.anchoredPosition);
+        Assert.Equal(Vector3.one * 1.5f, tweened.localScale);
+        Assert.Equal(90f, tweened.localRotation.eulerAngles.z, 2);
+    }
 }

@@ -23,6 +23,7 @@ public sealed class Widgets
     }
 
     public T Get<T>(string name) => Host.Find(name).GetComponent<T>();
+    public string Output => output.ToString();
     public RectTransform Rect(string name) => (RectTransform)Host.Find(name).transform;
     public List<string> Logs => (List<string>)SceneKit.Get(Get<DummyTextLogger>("DummyTextLogger"), "logs");
 
