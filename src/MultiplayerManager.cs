@@ -92,11 +92,12 @@ public class MultiplayerManager : MonoBehaviour
         socketHandler.Recieve("OrderOrPass", upcard => {
             if(playerOrderUp)
             {
-                socketHandler.Emit("OrderUp", JObject.Parse(upcard.GetValue(0).ToString()));
+                // Listening before ordering up, so the server's answer can't come first.
                 socketHandler.Recieve("GoAloneOrTeam", a => {
                     bool GoAlone = false;
                     socketHandler.Emit("GoAlone", GoAlone);
                 });
+                socketHandler.Emit("OrderUp", JObject.Parse(upcard.GetValue(0).ToString()));
             } else
             {
                 socketHandler.Emit("PassOrder");
