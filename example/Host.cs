@@ -122,7 +122,7 @@ namespace Example
             return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 
-        private GameObject hovered, pressed, dragged;
+        private GameObject hovered, pressed, dragged, clicked;
         private Vector2 pressPosition;
         private bool dragging;
 
@@ -140,6 +140,7 @@ namespace Example
             if (name.Length > 0) PointAt(Find(name));
             pressed = name.Length > 0 ? Find(name) : Handler<IPointerDownHandler>(UnderPointer());
             dragged = Handler<IDragHandler>(name.Length > 0 ? Find(name) : UnderPointer());
+            clicked = Handler<IPointerClickHandler>(name.Length > 0 ? Find(name) : UnderPointer());
             pressPosition = Input.mousePosition;
             Perform("LeftPressed");
             Send<IPointerDownHandler>(pressed, (h, e) => h.OnPointerDown(e));
@@ -157,6 +158,10 @@ namespace Example
             pressed = null;
             Perform("LeftReleased");
             Send<IPointerUpHandler>(target, (h, e) => h.OnPointerUp(e));
+            // A click: the button comes up over the object it went down on.
+            if (clicked != null && clicked == Handler<IPointerClickHandler>(name.Length > 0 ? target : UnderPointer()))
+                Send<IPointerClickHandler>(clicked, (h, e) => h.OnPointerClick(e));
+            clicked = null;
             if (dragging) Send<IEndDragHandler>(dragged, (h, e) => h.OnEndDrag(e));
             dragging = false;
             dragged = null;

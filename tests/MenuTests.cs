@@ -74,7 +74,7 @@ public class MenuTests
 
         // Nothing was sent before: the name is still free.
         menu.Do($"type RegisterPassword {Menu.Password}");
-        menu.Do("RegistrationTab.OnSend");
+        menu.Do("click RegisterButton");
         Menu.Until(() => menu.Shown("Login"), "the login page");
 
         menu.Do("UITabManager.SetToRegistration");
@@ -105,7 +105,7 @@ public class MenuTests
 
         menu.Do($"type LoginPassword {Menu.Password}");
         menu.Do("toggle RememberMe on");
-        menu.Do("LoginTab.OnSend");
+        menu.Do("click LoginButton");
         Menu.Until(() => menu.Shown("Home"), "home");
         Assert.False(menu.Shown("Login"));
         Assert.True(MultiplayerManager.authHandler.IsAuthorized);

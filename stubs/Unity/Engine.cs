@@ -22,9 +22,12 @@ namespace UnityEngine
         public static event Action EndOfFrame;
         internal static event Action Tick;
 
-        public static FrameSynchronizationContext Context { get; private set; } = new FrameSynchronizationContext();
+        public static FrameSynchronizationContext Context { get; } = new FrameSynchronizationContext();
 
-        /// <summary>Forgets every object, coroutine and tween, and makes this thread the main thread.</summary>
+        /// <summary>
+        /// Forgets every object, coroutine and tween, and makes this thread the main thread; async work
+        /// still pending keeps its place in the frame context.
+        /// </summary>
         public static void Reset()
         {
             behaviours = new List<MonoBehaviour>();
@@ -33,7 +36,6 @@ namespace UnityEngine
             EndOfFrame = null;
             Tick = null;
             Time.Reset();
-            Context = new FrameSynchronizationContext();
             SynchronizationContext.SetSynchronizationContext(Context);
             ResetHooks?.Invoke();
         }
