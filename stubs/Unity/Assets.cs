@@ -15,13 +15,8 @@ namespace UnityEngine
 
     public static class Resources
     {
-        private static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
-
-        /// <summary>Makes an asset loadable under the path, as a file under a Resources folder would be.</summary>
-        public static void Register(string path, Object asset) => assets[path] = asset;
-
-        public static T Load<T>(string path) where T : Object =>
-            assets.TryGetValue(path, out Object asset) ? asset as T : null;
+        /// <summary>No Resources folder ships with the game's scripts here, so nothing is found, as in Unity for a missing asset.</summary>
+        public static T Load<T>(string path) where T : Object => null;
     }
 
     public enum CursorMode { Auto, ForceSoftware }

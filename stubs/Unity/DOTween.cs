@@ -52,14 +52,6 @@ namespace DG.Tweening
 
         internal abstract void Startup();
         internal abstract void Render(float time);
-
-        public void Kill(bool complete = false)
-        {
-            if (complete && !finished) Goto(duration);
-            killed = true;
-        }
-
-        public bool IsActive() => !killed && !finished;
     }
 
     public sealed class Tweener<T> : Tween

@@ -272,7 +272,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime => deltaTime;
         public static float time { get; private set; }
         public static int frameCount { get; private set; }
 

@@ -28,18 +28,11 @@ namespace UnityEngine.EventSystems
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
         public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
         public InputButton button { get; set; }
-        public GameObject pointerEnter { get; set; }
-        public GameObject pointerPress { get; set; }
-        public GameObject pointerDrag { get; set; }
-        public bool dragging { get; set; }
-        public int clickCount { get; set; }
 
         /// <summary>Screen-space overlay canvases have no camera; the stand-in never has one.</summary>
         public Camera pressEventCamera => null;
-        public Camera enterEventCamera => null;
     }
 
     public struct RaycastResult

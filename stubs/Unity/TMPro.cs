@@ -37,14 +37,12 @@ namespace TMPro
         [SerializeField] private string m_text = "";
         [SerializeField] private TMP_FontAsset m_fontAsset;
         [SerializeField] private float m_fontSize = 36f;
-        [SerializeField] private FontStyles m_fontStyle;
         [SerializeField] private HorizontalAlignmentOptions m_HorizontalAlignment = HorizontalAlignmentOptions.Left;
         [SerializeField] private VerticalAlignmentOptions m_VerticalAlignment = VerticalAlignmentOptions.Top;
 
         public virtual string text { get => m_text; set { m_text = value ?? ""; SetVerticesDirty(); } }
         public TMP_FontAsset font { get => m_fontAsset; set { m_fontAsset = value; SetAllDirty(); } }
         public float fontSize { get => m_fontSize; set { m_fontSize = value; SetVerticesDirty(); } }
-        public FontStyles fontStyle { get => m_fontStyle; set { m_fontStyle = value; SetVerticesDirty(); } }
         public HorizontalAlignmentOptions horizontalAlignment { get => m_HorizontalAlignment; set { m_HorizontalAlignment = value; SetVerticesDirty(); } }
         public VerticalAlignmentOptions verticalAlignment { get => m_VerticalAlignment; set { m_VerticalAlignment = value; SetVerticesDirty(); } }
 

@@ -185,11 +185,7 @@ namespace UnityEngine.UI
         [SerializeField] private float m_Value;
         [SerializeField] private UnityEvent<float> m_OnValueChanged = new UnityEvent<float>();
 
-        public RectTransform fillRect { get => m_FillRect; set { m_FillRect = value; UpdateFill(); } }
-        public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value); } }
-        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value); } }
         public float value { get => m_Value; set => Set(value); }
-        public UnityEvent<float> onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
 
         public float normalizedValue => m_MinValue == m_MaxValue ? 0 : Mathf.Clamp01((m_Value - m_MinValue) / (m_MaxValue - m_MinValue));
 
@@ -224,7 +220,6 @@ namespace UnityEngine.UI
         private bool dragging;
 
         public RectTransform content { get => m_Content; set => m_Content = value; }
-        public RectTransform viewport { get => m_Viewport; set => m_Viewport = value; }
         public bool horizontal { get => m_Horizontal; set => m_Horizontal = value; }
         public bool vertical { get => m_Vertical; set => m_Vertical = value; }
         public float decelerationRate { get => m_DecelerationRate; set => m_DecelerationRate = value; }
