@@ -22,7 +22,7 @@ namespace Example
             GameObject root = Canvas("Table");
 
             Child(root, "EventSystem").AddComponent<EventSystem>();
-            var logger = Child(root, "DummyTextLogger").AddComponent<DummyTextLogger>();
+            Child(root, "DummyTextLogger").AddComponent<DummyTextLogger>();
             var cursor = Child(root, "MouseCursorSetter").AddComponent<MouseCursorSetter>();
             Set(Get(cursor, "normalMouseData"), "mouseTexture", new Texture2D { name = "Arrow" });
             Set(Get(cursor, "pressedMouseData"), "mouseTexture", new Texture2D { name = "Hand" });
