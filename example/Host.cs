@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -18,7 +19,22 @@ namespace Example
     /// </summary>
     public class Host
     {
+        /// <summary>A command runs as game code on the main thread, with the frame context as the thread's context.</summary>
         public float Execute(string line)
+        {
+            SynchronizationContext caller = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(Engine.Context);
+            try
+            {
+                return Run(line);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(caller);
+            }
+        }
+
+        float Run(string line)
         {
             line = line.Trim();
             if (line.Length == 0 || line.StartsWith("#")) return 0;

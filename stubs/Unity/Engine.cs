@@ -25,8 +25,8 @@ namespace UnityEngine
         public static FrameSynchronizationContext Context { get; } = new FrameSynchronizationContext();
 
         /// <summary>
-        /// Forgets every object, coroutine and tween, and makes this thread the main thread; async work
-        /// still pending keeps its place in the frame context.
+        /// Forgets every object, coroutine and tween; async work still pending keeps its place in the
+        /// frame context.
         /// </summary>
         public static void Reset()
         {
@@ -36,13 +36,30 @@ namespace UnityEngine
             EndOfFrame = null;
             Tick = null;
             Time.Reset();
-            SynchronizationContext.SetSynchronizationContext(Context);
             ResetHooks?.Invoke();
         }
 
         internal static event Action ResetHooks;
 
+        /// <summary>
+        /// One frame. The game's code runs with the frame context as the thread's context, so what it
+        /// awaits comes back in a later frame, as on Unity's main thread.
+        /// </summary>
         public static void Step(float deltaTime)
+        {
+            SynchronizationContext caller = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(Context);
+            try
+            {
+                Frame(deltaTime);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(caller);
+            }
+        }
+
+        static void Frame(float deltaTime)
         {
             Time.Advance(deltaTime);
             Context.RunPending();

@@ -2,16 +2,12 @@
 // start the client's async calls without waiting (a failure is logged), and whose On handlers run on
 // the main thread inside a frame, as in Unity, not on the client's own threads.
 using System;
-using System.Threading;
 using System.Threading.Tasks;
 using SocketIOClient;
 using UnityEngine;
 
 public class SocketIOUnity : SocketIO
 {
-    // The main thread's context (the frame loop's), as it is where the socket is made.
-    private readonly SynchronizationContext mainThread = SynchronizationContext.Current;
-
     public SocketIOUnity(Uri uri, SocketIOOptions options) : base(uri, options) { }
 
     public void Connect() => Observe(ConnectAsync());
@@ -22,11 +18,7 @@ public class SocketIOUnity : SocketIO
 
     /// <summary>The handler is posted to the main thread and runs at the start of the next frame.</summary>
     public new void On(string eventName, Action<SocketIOResponse> callback) =>
-        base.On(eventName, response =>
-        {
-            if (mainThread == null) callback(response);
-            else mainThread.Post(_ => callback(response), null);
-        });
+        base.On(eventName, response => Engine.Context.Post(_ => callback(response), null));
 
     static void Observe(Task task) =>
         task.ContinueWith(t => Debug.LogException(t.Exception.GetBaseException()), TaskContinuationOptions.OnlyOnFaulted);
