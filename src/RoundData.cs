@@ -322,24 +322,26 @@ public class RoundData : MonoBehaviour {
             movementSequence.Insert(time, testSeq);
         }
 
-        // Cards are destroyed only when the whole sequence ends; a slot filled during the
-        // animation is destroyed as well.
+        // The moved cards are destroyed only when the whole sequence ends; a card played into a
+        // slot during the animation stays there for the next trick.
+        Card[] movedCards = { player1Card, player2Card, player3Card, player4Card };
         movementSequence.OnComplete(() => {
-            if (player1Card != null) {
-                DestroyImmediate(player1Card.gameObject);
+            if (player1Card == movedCards[0]) {
                 player1Card = null;
             }
-            if (player2Card != null) {
-                DestroyImmediate(player2Card.gameObject);
+            if (player2Card == movedCards[1]) {
                 player2Card = null;
             }
-            if (player3Card != null) {
-                DestroyImmediate(player3Card.gameObject);
+            if (player3Card == movedCards[2]) {
                 player3Card = null;
             }
-            if (player4Card != null) {
-                DestroyImmediate(player4Card.gameObject);
+            if (player4Card == movedCards[3]) {
                 player4Card = null;
+            }
+            foreach (Card movedCard in movedCards) {
+                if (movedCard != null) {
+                    DestroyImmediate(movedCard.gameObject);
+                }
             }
         });
     }

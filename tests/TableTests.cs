@@ -118,6 +118,22 @@ public class TableTests
     }
 
     [Fact]
+    public void ALeadMadeWhileTheLastTrickIsClearedStaysInItsSlotAndCounts()
+    {
+        var table = OrderedUpBySeat1();
+        foreach (string card in new[] { "Spade: J", "Heart: 10", "Spade: Q" }) table.Throw(card);
+        // The trick closes when the last card lands (0.2 s); its clearing then takes 0.9 s.
+        table.Throw("Heart: J", 0.3f);
+        table.Throw("Spade: A");
+        var roundData = table.Get<RoundData>("RoundData");
+        Assert.Equal("Spade: A", roundData.GetPlayer2Card().name);
+        Assert.Equal(1, table.Host.Find("PlayingArea").transform.childCount);
+        foreach (string card in new[] { "Heart: Q", "Spade: 10", "Heart: A" }) table.Throw(card, 2);
+        Assert.Equal(2, table.Data.GetTeam24Tricks());
+        Assert.Equal("1", table.Ask("RoundStateManager.GetCurrentPlayer"));
+    }
+
+    [Fact]
     public void T6_AHandIsScoredAndTheNextIsDealtByTheNextSeat()
     {
         var table = OrderedUpBySeat1();
