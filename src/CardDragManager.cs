@@ -23,14 +23,14 @@ public class CardDragManager : MonoBehaviour {
 	[SerializeField] private Ease returnEase;
 	
 
-	void Start() {
+	void OnEnable() {
 		cardDragHoldEvents.cardDragEvent += AddCard;
 		cardDragReleaseEvent.cardDragEvent += ReleaseCard;
 	}
 
 	/// <summary>
-	/// Unsubscribing here pairs with subscribing in Start. Re-enabling the object does not run
-	/// Start again, so the handlers are not re-added.
+	/// Unsubscribing here pairs with subscribing in OnEnable, so re-enabling the object adds the
+	/// handlers again.
 	/// </summary>
 	private void OnDisable() {
 		cardDragHoldEvents.cardDragEvent -= AddCard;

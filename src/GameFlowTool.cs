@@ -1453,7 +1453,7 @@ public class GameFlowTool : MonoBehaviour
                 suite = Sirenix.OdinInspector.SdfIconType.SuitDiamond;
                 break;
             case CardSuite.Heart:
-                suite = Sirenix.OdinInspector.SdfIconType.Heart;
+                suite = Sirenix.OdinInspector.SdfIconType.SuitHeart;
                 break;
             case CardSuite.Club:
                 suite = Sirenix.OdinInspector.SdfIconType.SuitClub;

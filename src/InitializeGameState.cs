@@ -7,7 +7,7 @@ public class InitializeGameState : AbsGameState
 
     [SerializeField] private AbsGameState nextState;
     [SerializeField] private bool overrideStarting;
-    [SerializeField, Range(0,4)] private int dealer;
+    [SerializeField, Range(0,3)] private int dealer;
 
     /// <summary>
     /// Clears hand data and the players' card objects before each deal; on the first hand of a

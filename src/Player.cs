@@ -166,9 +166,8 @@ public class Player : MonoBehaviour
     {
         for (int i = 0; i < cards.Count; i++)
         {
-            // A null entry left by RemoveCard throws here and stops the coroutine before the field
-            // is reset.
-            cards[i].ShowSide(true);
+            // A null entry left by RemoveCard is skipped, so the field is still reset below.
+            if (cards[i] != null) cards[i].ShowSide(true);
             yield return new WaitForSeconds(duration);
         }
 

@@ -12,7 +12,6 @@ public class PlayerThrowerTool : MonoBehaviour
     /// <summary>
     /// Each handler is per seat, so a button bound to one seat never acts for another.
     /// </summary>
-    [SerializeField]
     public void PassPlayer1()
     {
         

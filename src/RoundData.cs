@@ -226,39 +226,35 @@ public class RoundData : MonoBehaviour {
         this.movementEase = movementEase;
     }
 
-    /// <summary>
-    /// The stored rotations are Vector3 but are read and written as Vector2, so the z angle is
-    /// lost, e.g. 90 about z comes back as 0.
-    /// </summary>
-    public Vector2 GetDownRotation() {
+    public Vector3 GetDownRotation() {
         return downRotation;
     }
 
-    public Vector2 GetUpRotation() {
+    public Vector3 GetUpRotation() {
         return upRotation;
     }
 
-    public Vector2 GetLeftRotation() {
+    public Vector3 GetLeftRotation() {
         return leftRotation;
     }
 
-    public Vector2 GetRightRotation() {
+    public Vector3 GetRightRotation() {
         return rightRotation;
     }
 
-    public void SetDownRotation(Vector2 downRotation) {
+    public void SetDownRotation(Vector3 downRotation) {
         this.downRotation = downRotation;
     }
 
-    public void SetLeftRotation(Vector2 leftRotation) {
+    public void SetLeftRotation(Vector3 leftRotation) {
         this.leftRotation = leftRotation;
     }
 
-    public void SetRightRotation(Vector2 rightRotation) {
+    public void SetRightRotation(Vector3 rightRotation) {
         this.rightRotation = rightRotation;
     }
 
-    public void SetUpRotation(Vector2 upRotation) {
+    public void SetUpRotation(Vector3 upRotation) {
         this.upRotation = upRotation;
     }
 

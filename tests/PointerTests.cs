@@ -51,6 +51,9 @@ public class PointerTests
     public void P2_ADraggedCardIsPlayedOverTheAreaAndReturnsElsewhere()
     {
         var table = HeartsLedToSeat1();
+        // Disabled and enabled again, the drag manager still takes the card.
+        table.Host.Find("CardDragManager").SetActive(false);
+        table.Host.Find("CardDragManager").SetActive(true);
         var card = (RectTransform)table.Host.Find("Heart: J").transform;
         table.Do("press Heart: J");
         table.Do("mouse 500 700", 0.3f);

@@ -115,6 +115,7 @@ public class TableTests
         Assert.Equal(1, table.Data.GetTeam24Tricks());
         Assert.Equal("1", table.Ask("RoundStateManager.GetCurrentPlayer"));
         Assert.Equal(0, table.Host.Find("PlayingArea").transform.childCount);
+        Assert.Equal("(0.00, 0.00, 90.00)", table.Ask("RoundData.GetLeftRotation"));
     }
 
     [Fact]
@@ -136,17 +137,29 @@ public class TableTests
     [Fact]
     public void T6_AHandIsScoredAndTheNextIsDealtByTheNextSeat()
     {
-        var table = OrderedUpBySeat1();
+        // Seat 1 passes and seat 2 orders up, dropping the ten of diamonds for the nine of spades.
+        var table = new Table(dealer: 0);
+        table.Arrange("Spade: 9", Hands);
+        table.Do("GameFlowTool.PassPlayer2");
+        table.Do("GameFlowTool.OrderItUpPlayer3");
+        table.Do("GameFlowTool.Player3Card4");
+        table.Do("GameFlowTool.Player3PlayTeam");
         string[] plays =
         {
-            "Spade: J", "Heart: 10", "Spade: Q", "Heart: J",
-            "Spade: A", "Heart: Q", "Spade: 10", "Heart: A",
-            "Spade: K", "Club: Q", "Diamond: J", "Club: 9",
-            // The left bower leads trump, so seat 2 need not follow clubs.
-            "Club: J", "Diamond: 10", "Diamond: Q", "Club: 10",
-            "Spade: 9", "Club: K", "Diamond: K", "Diamond: 9",
+            "Spade: J", "Spade: 9", "Spade: Q", "Heart: J",
+            "Spade: A", "Heart: 10", "Spade: 10", "Heart: A",
+            "Spade: K", "Heart: Q", "Diamond: J", "Club: 9",
+            // The left bower leads trump, so seat 0 need not follow clubs.
+            "Club: J", "Club: Q", "Diamond: Q", "Diamond: 9",
+            "Heart: 9", "Club: K", "Diamond: K", "Club: 10",
         };
-        for (int i = 0; i < plays.Length; i++) table.Throw(plays[i], i % 4 == 3 ? 2 : 1.5f);
+        for (int i = 0; i < plays.Length; i++)
+        {
+            table.Throw(plays[i], i % 4 == 3 ? 2 : 1.5f);
+            // Turning seat 0's hand with a played card's slot empty.
+            if (i == 3) table.Do("Player1.TurnCards");
+        }
+        // The makers took no trick: two points to the defenders.
         Assert.Equal(2, table.Data.GetTeam24Score());
         Assert.Equal(0, table.Data.GetTeam13Score());
         table.Do("wait 3");
@@ -154,5 +167,6 @@ public class TableTests
         Assert.Equal("True", table.Ask("GameFlowTool.TogglePlayer3TrumpButtons"));
         Assert.Equal(0, table.Get<TrumpStateManager>("TrumpStateManager").GetCounter());
         Assert.All(table.Seat(0).GetCards(), c => Assert.False(c.GetAllowPress()));
+        Assert.All(table.Seat(0).GetCards(), c => Assert.Equal(c.name, c.GetComponent<UnityEngine.UI.Image>().sprite.name));
     }
 }
