@@ -73,7 +73,7 @@ namespace Example
             // U3: a bar of three shares.
             GameObject barObject = Child(root, "HorizontalBar", -150, 400, 400, 40);
             GameObject bars = Stretch(Child(barObject, "Bars"));
-            var bar = barObject.AddComponent<HorizontalBar>();
+            var bar = barObject.AddComponent<ProceduralUIHorizontalBar>();
             Set(bar, "horizontalBarHolder", bars);
             Set(bar, "barSize", new Vector2(400, 40));
             Set(bar, "backgroundColor", Dark);

@@ -19,9 +19,15 @@ public class DisplayPanelHolder : MonoBehaviour
     void Start()
     {
         // The subscription happens in Start, so events raised before this object's first Start are
-        // missed. The handlers are never unsubscribed.
+        // missed. The handlers are removed when the holder is destroyed.
         displayPanelEvent.ShowDisplayPanelEvent += ShowDisplayPanel;
         displayPanelEvent.CloseDisplayPanelEvent += HideDisplayPanel;
+    }
+
+    void OnDestroy()
+    {
+        displayPanelEvent.ShowDisplayPanelEvent -= ShowDisplayPanel;
+        displayPanelEvent.CloseDisplayPanelEvent -= HideDisplayPanel;
     }
 
     public void ShowDisplayPanel()

@@ -39,10 +39,10 @@ public class FixedScroll : ScrollRect {
         if (RectTransformUtility.ScreenPointToLocalPointInRectangle(viewRect, eventData.position, eventData.pressEventCamera, out pointerEndPosition) == false) {
             return;
         }
-        // Distance in the view's local units. A drag of 200 or less counts as a tap or a
-        // hesitation and does not change page.
+        // Horizontal distance in the view's local units. A drag of 200 or less across counts as a
+        // tap or a hesitation and does not change page.
         threshold = 200f;
-        if (Vector2.Distance(pointerStartPosition, pointerEndPosition) <= threshold) {
+        if (Mathf.Abs(pointerStartPosition.x - pointerEndPosition.x) <= threshold) {
             targetContentPosition = lastContentPosition;
         } else {
             // Dragging left gives a positive x difference, so sign is +1 and the page index goes

@@ -13,10 +13,10 @@ public class GridFlex : LayoutGroup
     {
         base.CalculateLayoutInputHorizontal();
 
-        // Makes a near-square grid, e.g. 7 children give n = 3 rows and nRoot = 3 columns. With no
-        // children this divides by zero.
-        int n = Mathf.CeilToInt(Mathf.Sqrt(transform.childCount));
-        int nRoot = Mathf.CeilToInt((float)transform.childCount / n);
+        // Makes a near-square grid, e.g. 7 laid-out children give n = 3 rows and nRoot = 3 columns.
+        // With no such children this divides by zero.
+        int n = Mathf.CeilToInt(Mathf.Sqrt(rectChildren.Count));
+        int nRoot = Mathf.CeilToInt((float)rectChildren.Count / n);
 
         float parentW = rectTransform.rect.width;
         float parentH = rectTransform.rect.height;

@@ -51,9 +51,8 @@ public class OnlyOneEdgeModifier : ProceduralImageModifier {
             return side;
         }
         set {
-            // Unlike Radius, this setter does not mark the vertices dirty, so a change of side
-            // shows only after the next rebuild.
             side = value;
+            _Graphic.SetVerticesDirty();
         }
     }
 

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Not marked Serializable either, so it will not show up when nested inside an asset.
+/// Serializable, so its fields show up when nested inside an asset.
 /// </summary>
+[System.Serializable]
 public class PanelTimerIconHolder
 {
     [SerializeField] private Sprite panelTimerSprite;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using UnityEngine.UI.ProceduralImage;
 
 [RequireComponent(typeof(ProceduralImage))]
-public class HorizontalBar : MonoBehaviour
+public class ProceduralUIHorizontalBar : MonoBehaviour
 {
     [SerializeField] private GameObject horizontalBarHolder;
     [SerializeField] private Color outlineColor = Color.white;
@@ -12,7 +12,7 @@ public class HorizontalBar : MonoBehaviour
     [SerializeField] private float outlineRadius = 0.5f;
     [SerializeField] private Color backgroundColor = Color.white;
     [SerializeField] private Vector2 barSize = new Vector2(100f, 50f);
-    [SerializeField] private Vector2 anchorMaxOffset = new Vector2(2, 2);
+    [SerializeField] private Vector2 anchorMaxOffset = new Vector2(-2, -2);
     [SerializeField] private Vector2 anchorMinOffset = new Vector2(2, 2);
     [SerializeField] private ProceduralImage outlineImage;
     [SerializeField] private List<HorizontalBarElement> barElements = new List<HorizontalBarElement>();

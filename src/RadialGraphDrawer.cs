@@ -96,6 +96,10 @@ public class RadialGraphDrawer : MonoBehaviour
     public void LoadData()
     {
         DeleteAllRadialElements();
+        if (data.Count == 0)
+        {
+            return;
+        }
         List<float> fillPercentages = new List<float>();
         List<RadialLoadData> radialLoadData = new List<RadialLoadData>();
 

@@ -148,9 +148,8 @@ public class UIPanel : MonoBehaviour, IPointerEnterHandler, IPointerDownHandler,
         }
 
         mainImage.ModifierType = typeof(UniformModifier);
-        // This reads the modifier from this object, which holds mainImage only when the image was
-        // found or added here.
-        mainModifier = GetComponent<UniformModifier>();
+        // Setting the modifier type adds the UniformModifier to mainImage's object, wherever it is.
+        mainModifier = mainImage.GetComponent<UniformModifier>();
 
         var outlineObject = new GameObject("Outline");
         outlineImage = outlineObject.AddComponent<ProceduralImage>();
@@ -317,13 +316,13 @@ public class UIPanel : MonoBehaviour, IPointerEnterHandler, IPointerDownHandler,
     }
 
     /// <summary>
-    /// Shows the deactivate look, then turns press and release back on.
+    /// Shows the deactivate look, then turns press and release off.
     /// </summary>
     public void DeactivateButton()
     {
         var deactivateBehaviour = uiPanelData.GetDeactivateBehaviour();
         InitializeToBehaviour(deactivateBehaviour);
-        allowPress = true;
-        allowRelease = true;
+        allowPress = false;
+        allowRelease = false;
     }
 }

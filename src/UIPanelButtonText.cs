@@ -267,10 +267,9 @@ public class UIPanelButtonText:MonoBehaviour,IPointerEnterHandler,IPointerExitHa
             {
                 releaseEvent.Invoke();
             }
-            // Cleared only when release is allowed. With allowRelease false, later hover-exits
-            // stay suppressed.
-            leftPressed = false;
         }
+        // Cleared whether or not release is allowed, so later hover-exits are not suppressed.
+        leftPressed = false;
     }
 
     /// <summary>
@@ -333,9 +332,9 @@ public class UIPanelButtonText:MonoBehaviour,IPointerEnterHandler,IPointerExitHa
             outlineImage = outlineGameObject.AddComponent<ProceduralImage>();
         }
 
-        // The outline is stretched to the parent's full rect with unit scale and no rotation, so
-        // it matches mainImage exactly.
-        outlineImage.rectTransform.rotation = Quaternion.identity;
+        // The outline is stretched to the parent's full rect with unit scale and no local rotation,
+        // so it matches mainImage exactly.
+        outlineImage.rectTransform.localRotation = Quaternion.identity;
         outlineImage.rectTransform.anchorMin = Vector2.zero;
         outlineImage.rectTransform.anchorMax = Vector2.one;
         outlineImage.rectTransform.offsetMax = Vector2.zero;

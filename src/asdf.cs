@@ -18,9 +18,8 @@ public class ReparentingTester : MonoBehaviour {
 			Vector2 topLeftPosition = new Vector2(pos.x, canvas.GetComponent<RectTransform>().sizeDelta.y - pos.y);
 			Debug.Log("Position Relative to Canvas Top-Left: " + topLeftPosition);
 		} else if (canvas.renderMode == RenderMode.ScreenSpaceCamera || canvas.renderMode == RenderMode.WorldSpace) {
-			// TransformPoint treats the anchored position as a point in this transform's own local
-			// space.
-			Vector3 worldPosition = targetRectTransform.TransformPoint(pos);
+			// The target's world position already holds its anchored offset.
+			Vector3 worldPosition = targetRectTransform.position;
 			Vector2 localPositionInCanvas = canvas.GetComponent<RectTransform>().InverseTransformPoint(worldPosition);
 			Vector2 topLeftPosition = new Vector2(localPositionInCanvas.x, canvas.GetComponent<RectTransform>().sizeDelta.y - localPositionInCanvas.y);
 			Debug.Log("Position Relative to Canvas Top-Left: " + topLeftPosition);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -94,5 +95,11 @@ public class PointerTests
         Assert.Equal(new Vector2(820, -280), tweened.anchoredPosition);
         Assert.Equal(Vector3.one * 1.5f, tweened.localScale);
         Assert.Equal(90f, tweened.localRotation.eulerAngles.z, 2);
+
+        // A camera-space canvas gives the same top-left position.
+        var reparenting = widgets.Get<ReparentingTester>("ReparentingTester");
+        reparenting.canvas.renderMode = RenderMode.ScreenSpaceCamera;
+        Engine.Send(reparenting, "Start");
+        Assert.Equal(2, widgets.Output.Split('\n').Count(line => line.Contains("Top-Left: (300.00, 1260.00)")));
     }
 }

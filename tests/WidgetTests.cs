@@ -53,9 +53,23 @@ public class WidgetTests
         Assert.Equal(new Vector2(200, 80), main.rectTransform.sizeDelta);
         widgets.Do("UIPanel.DeactivateButton");
         Assert.Equal(("PanelDisabled", new Color(0.5f, 0.5f, 0.5f)), (main.sprite.name, main.color));
+        // Deactivated, it takes no press or release.
+        widgets.Do("click UIPanel");
+        Assert.Equal(new[] { "UIPanel hovered", "UIPanel pressed", "UIPanel released", "UIPanel hovered" }, widgets.Logs);
         // AddReference replaces the outline rather than adding another.
         widgets.Do("UIPanel.AddReference");
         Assert.Equal(1, main.transform.childCount);
+    }
+
+    [Fact]
+    public void APanelBuiltAroundAMainImageOnAChildRoundsThatImage()
+    {
+        var widgets = new Widgets();
+        var face = SceneKit.Child(widgets.Host.Find("UIPanel"), "Face").AddComponent<ProceduralImage>();
+        SceneKit.Set(widgets.Get<UIPanel>("UIPanel"), "mainImage", face);
+        widgets.Do("UIPanel.GenerateNewPanel");
+        widgets.Do("UIPanel.InitializePanelWithData");
+        Assert.Equal(("PanelNormal", 12f), (face.sprite.name, face.GetComponent<UniformModifier>().Radius));
     }
 
     [Fact]
@@ -94,7 +108,7 @@ public class WidgetTests
     public void U3_HorizontalBarTakesItsInspectorLookAndLoadsItsEntries()
     {
         var widgets = new Widgets();
-        widgets.Do("set HorizontalBar HorizontalBar.outlineRadius 16");
+        widgets.Do("set HorizontalBar ProceduralUIHorizontalBar.outlineRadius 16");
         var bar = widgets.Get<ProceduralImage>("HorizontalBar");
         var outline = widgets.Get<ProceduralImage>("HorizontalBar/Outline");
         Assert.Equal((new Vector2(400, 40), new Color(0.2f, 0.2f, 0.2f), 16f), (bar.rectTransform.sizeDelta, bar.color, widgets.Get<UniformModifier>("HorizontalBar").Radius));
@@ -122,6 +136,12 @@ public class WidgetTests
         Assert.Equal(new[] { new Color(1f, 0.5f, 0f), Color.black, Color.red }, slices.Select(s => s.GetComponent<ProceduralImage>().color));
         Assert.All(slices.Select(s => s.GetComponent<ProceduralImage>()), image =>
             Assert.Equal((12f, Image.FillMethod.Radial360, new Vector4(100, 100, 100, 100)), (image.BorderWidth, image.fillMethod, image.drawnRadius)));
+
+        // With no data the slices are cleared and nothing is drawn.
+        ((List<RadialLoadData>)SceneKit.Get(widgets.Get<RadialGraphDrawer>("RadialGraph"), "data")).Clear();
+        widgets.Do("RadialGraph.LoadData");
+        Assert.Empty(widgets.Host.Find("RadialGraph").GetComponentsInChildren<RadialElement>());
+        Assert.DoesNotContain("Error:", widgets.Output);
     }
 
     [Fact]
@@ -181,6 +201,12 @@ public class WidgetTests
         Assert.Equal(new Color(0, 0, 0, 0.6f), background.color);
         widgets.Do("DisplayPanel.SetDisplayPanelTitle Scores");
         Assert.Equal("Scores", widgets.Get<TextMeshProUGUI>("DisplayPanel/Title").text);
+
+        // Once the panel is destroyed, as when its scene unloads, the shared asset no longer reaches it.
+        Object.Destroy(panel);
+        Engine.Run(0.1f);
+        widgets.Do("click ShowPanelButton");
+        Assert.Single(widgets.Output.Split('\n'), line => line.Contains("Showing display Panel"));
     }
 
     [Fact]
