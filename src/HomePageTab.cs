@@ -13,12 +13,18 @@ public class HomePageTab : AbsUITabManager
     private int totalPlayersInRoom;
 
     /// <summary>
-    /// Subscribes on each enable and never unsubscribes, so re-enabling adds duplicate handlers.
+    /// Subscribes on each enable and unsubscribes on each disable, so the handlers are held once.
     /// </summary>
     private void OnEnable()
     {
         MultiplayerManager.OnRoomJoined += DisplayPlayerInfo;
         MultiplayerManager.OnRoomUpdate += UpdateRoomInfo;
+    }
+
+    private void OnDisable()
+    {
+        MultiplayerManager.OnRoomJoined -= DisplayPlayerInfo;
+        MultiplayerManager.OnRoomUpdate -= UpdateRoomInfo;
     }
 
     public override void EnterState(UITabManager manager)
@@ -36,12 +42,12 @@ public class HomePageTab : AbsUITabManager
     }
     
     /// <summary>
-    /// The joining player always goes into the first slot.
+    /// The joining player always goes into the first slot, so each room's count starts at one.
     /// </summary>
     private void DisplayPlayerInfo(User player)
     {
         playersUiParent.transform.GetChild(0).GetComponentInChildren<TMP_Text>().text = player.userName;
-        totalPlayersInRoom++;
+        totalPlayersInRoom = 1;
     }
 
     private void UpdateRoomInfo(RoomResponse response)
@@ -54,6 +60,6 @@ public class HomePageTab : AbsUITabManager
 
     public void OnCancelClick()
     {
-        MultiplayerManager.socketHandler.Disconnect();
+        MultiplayerManager.socketHandler?.Disconnect();
     }
 }

@@ -53,6 +53,7 @@ public class MultiplayerManager : MonoBehaviour
             //Handle recieving of info about the room. and what to do
             if (response.StatusCode > 199)
             {
+                socketHandler?.Disconnect();
                 socketHandler = new SocketHandler(socketUrl, id);
             }
             else
@@ -74,11 +75,11 @@ public class MultiplayerManager : MonoBehaviour
     }
     public void CancelMatch()
     {
-        socketHandler.Disconnect();
+        socketHandler?.Disconnect();
     }
     /// <summary>
-    /// Handlers registered here stack on every call because the socket does not remove earlier
-    /// ones.
+    /// Handlers registered here replace earlier ones, since the socket keeps one handler per
+    /// event.
     /// </summary>
     public void Play()
     {

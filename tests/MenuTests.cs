@@ -170,6 +170,33 @@ public class MenuTests
     }
 
     [Fact]
+    public void CancelBeforeAMatchDoesNothingAndEachRoomJoinedAfterACancelFillsTheSlotsAgain()
+    {
+        var menu = new Menu();
+        bool connected = false;
+        SocketHandler.OnConnected += () => connected = true;
+        menu.SignIn();
+        menu.Do("HomeTab.OnCancelClick");
+        Assert.DoesNotContain("Error:", menu.Output);
+        // The tab disabled and enabled again holds its handlers once.
+        menu.Host.Find("HomeTab").SetActive(false);
+        menu.Host.Find("HomeTab").SetActive(true);
+        for (int room = 0; room < 2; room++)
+        {
+            connected = false;
+            Menu.FillOpenRoom();
+            menu.Do("MultiplayerManager.FindAndJoinMatch");
+            Menu.Until(() => connected, "the socket");
+            Menu.Pause(0.3);
+            string other = Menu.NewName();
+            Menu.Join(other, Menu.NewPlayer(other));
+            Menu.Until(() => menu.Text("Slot2") == other, $"slot 2 of room {room + 1}");
+            menu.Do("HomeTab.OnCancelClick");
+        }
+        Assert.DoesNotContain("Exception:", menu.Output);
+    }
+
+    [Fact]
     public void M7_PlayAnswersOrderOrPassWithOrderUpAndGoAloneOrTeamWithTeamPlay()
     {
         // The server prints the replies it gets into its log, which .ci/run names in SERVER_LOG.
