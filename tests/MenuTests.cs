@@ -140,12 +140,18 @@ public class MenuTests
     static string OpenRoom(Menu menu, Func<bool> connected)
     {
         menu.SignIn();
+        JoinNewRoom(menu, connected);
+        return MultiplayerManager.player.userName;
+    }
+
+    /// <summary>Opens a room with FindAndJoinMatch and waits for the socket.</summary>
+    static void JoinNewRoom(Menu menu, Func<bool> connected)
+    {
         Menu.FillOpenRoom();
         menu.Do("MultiplayerManager.FindAndJoinMatch");
         Menu.Until(connected, "the socket");
         // The socket's joinedRoom reaches the server before anyone else joins.
         Menu.Pause(0.3);
-        return MultiplayerManager.player.userName;
     }
 
     [Fact]
@@ -184,10 +190,7 @@ public class MenuTests
         for (int room = 0; room < 2; room++)
         {
             connected = false;
-            Menu.FillOpenRoom();
-            menu.Do("MultiplayerManager.FindAndJoinMatch");
-            Menu.Until(() => connected, "the socket");
-            Menu.Pause(0.3);
+            JoinNewRoom(menu, () => connected);
             string other = Menu.NewName();
             Menu.Join(other, Menu.NewPlayer(other));
             Menu.Until(() => menu.Text("Slot2") == other, $"slot 2 of room {room + 1}");
