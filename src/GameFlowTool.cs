@@ -375,7 +375,7 @@ public class GameFlowTool : MonoBehaviour
     {
         this.cardSuiteSetter.RemoveCard(0);
     }
-    public void Player4Car1()
+    public void Player4Card1()
     {
         this.cardSuiteSetter.RemoveCard(1);
     }
@@ -761,7 +761,7 @@ public class GameFlowTool : MonoBehaviour
     {
         return this.cardSuiteSetter.GetSpade() && TogglePlayer1TrumpButtons();
     }
-    public bool EnablePLayer2HeartSuite()
+    public bool EnablePlayer2HeartSuite()
     {
         return this.cardSuiteSetter.GetHeart() && TogglePlayer2TrumpButtons();
     }
@@ -1099,12 +1099,12 @@ public class GameFlowTool : MonoBehaviour
         Player player = this.gameStateManager.GetCurrentGameData().GetPlayer1();
         return this.EnableThrowingCard(0, player, 1);
     }
-    public bool EnablePLayer1Card2()
+    public bool EnablePlayer1Card2()
     {
         Player player = this.gameStateManager.GetCurrentGameData().GetPlayer1();
         return this.EnableThrowingCard(0, player, 2);
     }
-    public bool EanblePlayer1Card3()
+    public bool EnablePlayer1Card3()
     {
         Player player = this.gameStateManager.GetCurrentGameData().GetPlayer1();
         return this.EnableThrowingCard(0, player, 3);
@@ -1126,7 +1126,7 @@ public class GameFlowTool : MonoBehaviour
         Player player = this.gameStateManager.GetCurrentGameData().GetPlayer2();
         return this.EnableThrowingCard(1, player, 1);
     }
-    public bool EanblePlayer2Card2()
+    public bool EnablePlayer2Card2()
     {
         Player player = this.gameStateManager.GetCurrentGameData().GetPlayer2();
         return this.EnableThrowingCard(1, player, 2);
