@@ -256,10 +256,10 @@ public class CardShuffler : MonoBehaviour {
 
 		GameObject card = Instantiate(cardPrefab, deckHolder.transform.position, Quaternion.identity);
 		Image image = card.GetComponent<Image>();
-		Card card1 = card.GetComponent<Card>();
-		card1.SetCardData(topCard);
+		Card middleCard = card.GetComponent<Card>();
+		middleCard.SetCardData(topCard);
 
-		RectTransform rectTransform = card1.GetComponent<RectTransform>();
+		RectTransform rectTransform = middleCard.GetComponent<RectTransform>();
 		rectTransform.anchorMax = Vector2.one * 0.5f;
 		rectTransform.anchorMin = Vector2.one * 0.5f;
 		rectTransform.pivot = Vector2.one * 0.5f;
@@ -268,13 +268,13 @@ public class CardShuffler : MonoBehaviour {
 		rectTransform.SetParent(deckHolder.transform, false);
 		rectTransform.anchoredPosition = Vector2.zero;
 		
-		card1.InitializeToNormal();
+		middleCard.InitializeToNormal();
 
 		previousMiddleCard = card;
-		card1.SetAllowHoverEnter(false);
-		card1.SetAllowHoverExit(false);
-		card1.SetAllowPress(false);
-		card1.SetAllowRelease(false);
+		middleCard.SetAllowHoverEnter(false);
+		middleCard.SetAllowHoverExit(false);
+		middleCard.SetAllowPress(false);
+		middleCard.SetAllowRelease(false);
 	}
 
 	/// <summary>

@@ -712,9 +712,9 @@ public class GameFlowTool : MonoBehaviour
     /// </summary>
     public bool ShowingAlone()
     {
-        bool shoudlShow = ShowNormalState();
+        bool shouldShow = ShowNormalState();
 
-        if (gameStateManager.GetCurrentState() == playAloneState && shoudlShow) { return true; }
+        if (gameStateManager.GetCurrentState() == playAloneState && shouldShow) { return true; }
         return false;
     }
     /// <summary>
@@ -1443,23 +1443,23 @@ public class GameFlowTool : MonoBehaviour
     /// </summary>
     public Sirenix.OdinInspector.SdfIconType GetSdfIconType (CardSuite cardSuite)
     {
-        Sirenix.OdinInspector.SdfIconType suite = Sirenix.OdinInspector.SdfIconType.None;
+        Sirenix.OdinInspector.SdfIconType icon = Sirenix.OdinInspector.SdfIconType.None;
         switch (cardSuite)
         {
             case CardSuite.Spade:
-                suite = Sirenix.OdinInspector.SdfIconType.SuitSpade;
+                icon = Sirenix.OdinInspector.SdfIconType.SuitSpade;
                 break;
             case CardSuite.Diamond:
-                suite = Sirenix.OdinInspector.SdfIconType.SuitDiamond;
+                icon = Sirenix.OdinInspector.SdfIconType.SuitDiamond;
                 break;
             case CardSuite.Heart:
-                suite = Sirenix.OdinInspector.SdfIconType.SuitHeart;
+                icon = Sirenix.OdinInspector.SdfIconType.SuitHeart;
                 break;
             case CardSuite.Club:
-                suite = Sirenix.OdinInspector.SdfIconType.SuitClub;
+                icon = Sirenix.OdinInspector.SdfIconType.SuitClub;
                 break;
         }
-        return suite;
+        return icon;
     }
     #endregion
 

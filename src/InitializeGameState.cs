@@ -50,8 +50,8 @@ public class InitializeGameState : AbsGameState
            // Cleared here so later hands rotate the dealer instead of choosing again.
            gd.SetIsGameStart(false);
        }else{
-           int newDealer = currentGameData.GetDealer();
-           currentGameData.SetDealer((newDealer+1)%4);
+           int previousDealer = currentGameData.GetDealer();
+           currentGameData.SetDealer((previousDealer+1)%4);
        }
        state.SwitchState(nextState);
     }

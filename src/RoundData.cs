@@ -186,24 +186,24 @@ public class RoundData : MonoBehaviour {
     /// Every setter also records the card as the last thrown, so call order decides
     /// GetLastThrownCard.
     /// </summary>
-    public void SetPlayer1Card(Card cardData) {
-        player1Card = cardData;
-        lastThrownCard = cardData;
+    public void SetPlayer1Card(Card card) {
+        player1Card = card;
+        lastThrownCard = card;
     }
 
-    public void SetPlayer2Card(Card cardData) {
-        player2Card = cardData;
-        lastThrownCard = cardData;
+    public void SetPlayer2Card(Card card) {
+        player2Card = card;
+        lastThrownCard = card;
     }
 
-    public void SetPlayer3Card(Card cardData) {
-        player3Card = cardData;
-        lastThrownCard = cardData;
+    public void SetPlayer3Card(Card card) {
+        player3Card = card;
+        lastThrownCard = card;
     }
 
-    public void SetPlayer4Card(Card cardData) {
-        player4Card = cardData;
-        lastThrownCard = cardData;
+    public void SetPlayer4Card(Card card) {
+        player4Card = card;
+        lastThrownCard = card;
     }
 
     public void SetLastThrownCard(Card card) {
@@ -286,36 +286,36 @@ public class RoundData : MonoBehaviour {
         float time = 0;
 
         if (player1Card != null) {
-            Sequence testSeq = MoveCardToPoint(player1Card);
+            Sequence cardSequence = MoveCardToPoint(player1Card);
 
             // The delay grows before each insert, so the first card starts at one interval, e.g.
             // 0.1, 0.2, 0.3, 0.4 s with all four cards.
             time += cardThrowInterval;
-            movementSequence.Insert(time, testSeq);
+            movementSequence.Insert(time, cardSequence);
         }
 
         if (player2Card != null) {
-            Sequence testSeq = MoveCardToPoint(player2Card);
+            Sequence cardSequence = MoveCardToPoint(player2Card);
 
             time += cardThrowInterval;
 
-            movementSequence.Insert(time, testSeq);
+            movementSequence.Insert(time, cardSequence);
         }
 
         if (player3Card != null) {
-            Sequence testSeq = MoveCardToPoint(player3Card);
+            Sequence cardSequence = MoveCardToPoint(player3Card);
 
             time += cardThrowInterval;
 
-            movementSequence.Insert(time, testSeq);
+            movementSequence.Insert(time, cardSequence);
         }
 
         if (player4Card != null) {
-            Sequence testSeq = MoveCardToPoint(player4Card);
+            Sequence cardSequence = MoveCardToPoint(player4Card);
 
             time += cardThrowInterval;
 
-            movementSequence.Insert(time, testSeq);
+            movementSequence.Insert(time, cardSequence);
         }
 
         // The moved cards are destroyed only when the whole sequence ends; a card played into a
@@ -346,25 +346,25 @@ public class RoundData : MonoBehaviour {
     /// Moves a card to the centre anchor without a visible jump, reparents it to the winner's point
     /// and builds its scale, move and rotate tweens.
     /// </summary>
-    public Sequence MoveCardToPoint(Card testCard) {
-        RectTransform testRect = testCard.GetComponent<RectTransform>();
+    public Sequence MoveCardToPoint(Card card) {
+        RectTransform cardRect = card.GetComponent<RectTransform>();
         // Read before the anchors change, because the offset below depends on the old parent's
         // size.
-        Vector2 originalParentSize = testRect.transform.parent.GetComponent<RectTransform>().sizeDelta;
+        Vector2 originalParentSize = cardRect.transform.parent.GetComponent<RectTransform>().sizeDelta;
         Vector2 newPivot = new Vector2(0.5f, 0.5f);
 
         Vector2 newAnchorMin = Vector2.one * 0.5f;
         Vector2 newAnchorMax = Vector2.one * 0.5f;
 
         // Calculate the new anchored position
-        Vector2 originalAnchoredPosition = testRect.anchoredPosition;
+        Vector2 originalAnchoredPosition = cardRect.anchoredPosition;
 
-        testRect.pivot = newPivot;
-        testRect.anchorMin = newAnchorMin;
-        testRect.anchorMax = newAnchorMax;
+        cardRect.pivot = newPivot;
+        cardRect.anchorMin = newAnchorMin;
+        cardRect.anchorMax = newAnchorMax;
         // Moves the position from the old top-left anchor to the centre anchor, e.g. a 400 by 300
         // parent shifts it by -200 on x and +150 on y.
-        testRect.anchoredPosition = new Vector2(
+        cardRect.anchoredPosition = new Vector2(
             originalAnchoredPosition.x + (-0.5f * originalParentSize.x),
             originalAnchoredPosition.y + (0.5f * originalParentSize.y)
         );
@@ -396,27 +396,27 @@ public class RoundData : MonoBehaviour {
 
         // worldPositionStays keeps the card where it was on screen, so the tween starts from
         // there.
-        testRect.SetParent(pointObject.transform, true);
+        cardRect.SetParent(pointObject.transform, true);
 
-        Sequence testSeq = DOTween.Sequence();
+        Sequence cardSequence = DOTween.Sequence();
 
-        var finalScaleTween = testRect.DOScale(finalScale, finalScaleTime).SetEase(scaleEase);
-        var movementTween = testRect.DOAnchorPos(Vector2.zero, movementTime).SetEase(movementEase);
+        var finalScaleTween = cardRect.DOScale(finalScale, finalScaleTime).SetEase(scaleEase);
+        var movementTween = cardRect.DOAnchorPos(Vector2.zero, movementTime).SetEase(movementEase);
         Vector3 rotEuler = rotationRef;
-        var rotationTween = testRect.DORotateQuaternion(Quaternion.Euler(rotEuler), movementTime).SetEase(rotationEase);
+        var rotationTween = cardRect.DORotateQuaternion(Quaternion.Euler(rotEuler), movementTime).SetEase(rotationEase);
 
         // The scale plays first; the move and rotation then run together for movementTime.
-        testSeq.Append(finalScaleTween);
-        testSeq.Append(movementTween);
-        testSeq.Join(rotationTween);
+        cardSequence.Append(finalScaleTween);
+        cardSequence.Append(movementTween);
+        cardSequence.Join(rotationTween);
 
         // Each card plays its sound when its own move finishes, not when the whole trick is
         // cleared.
-        testSeq.OnComplete(() => {
+        cardSequence.OnComplete(() => {
             PlayPerCardSound();
         });
 
-        return testSeq;
+        return cardSequence;
     }
 
     public void PlayPerCardSound() {

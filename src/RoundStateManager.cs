@@ -11,7 +11,7 @@ public class RoundStateManager : MonoBehaviour
     /// current group.
     /// </summary>
     public enum RoundStateManagerEnumState { States, Properties, References, Settings }
-    private RoundStateManagerEnumState currentRoundManager;
+    private RoundStateManagerEnumState currentGroup;
 
     [SerializeField] private AbsRoundState currentState;
 
@@ -46,29 +46,29 @@ public class RoundStateManager : MonoBehaviour
     [SerializeField] private float waitTime = .2f;
 
     public void SetToStates(){
-        this.currentRoundManager = RoundStateManagerEnumState.States;
+        this.currentGroup = RoundStateManagerEnumState.States;
     }
     public void SetToProperties(){
-        this.currentRoundManager = RoundStateManagerEnumState.Properties;
+        this.currentGroup = RoundStateManagerEnumState.Properties;
     }
     public void SetToReferences(){
-        this.currentRoundManager = RoundStateManagerEnumState.References;
+        this.currentGroup = RoundStateManagerEnumState.References;
     }
     public void SetToSettings(){
-        this.currentRoundManager = RoundStateManagerEnumState.Settings;
+        this.currentGroup = RoundStateManagerEnumState.Settings;
     }
 
     public bool ShowStates(){
-        return this.currentRoundManager == RoundStateManagerEnumState.States;
+        return this.currentGroup == RoundStateManagerEnumState.States;
     }
     public bool ShowProperties(){
-        return this.currentRoundManager == RoundStateManagerEnumState.Properties;
+        return this.currentGroup == RoundStateManagerEnumState.Properties;
     }
     public bool ShowReferences(){
-        return this.currentRoundManager == RoundStateManagerEnumState.References;
+        return this.currentGroup == RoundStateManagerEnumState.References;
     }
     public bool ShowSettings(){
-        return this.currentRoundManager == RoundStateManagerEnumState.Settings;
+        return this.currentGroup == RoundStateManagerEnumState.Settings;
     }
 
 
