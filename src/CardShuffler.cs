@@ -255,7 +255,6 @@ public class CardShuffler : MonoBehaviour {
 		}
 
 		GameObject card = Instantiate(cardPrefab, deckHolder.transform.position, Quaternion.identity);
-		Image image = card.GetComponent<Image>();
 		Card middleCard = card.GetComponent<Card>();
 		middleCard.SetCardData(topCard);
 

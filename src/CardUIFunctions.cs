@@ -40,7 +40,7 @@ public static class CardUIFunctions {
         // The sprite swaps at once while color and size are still tweening.
         cardImage.sprite = cardData.GetCardSprite();
 
-        var rect = cardImage.GetComponent<RectTransform>().DOSizeDelta(size, lerpTime, false).SetEase(lerpEase);
+        cardImage.GetComponent<RectTransform>().DOSizeDelta(size, lerpTime, false).SetEase(lerpEase);
 
         MMSoundManagerPlayOptions options;
         options = default(MMSoundManagerPlayOptions);

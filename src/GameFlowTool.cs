@@ -658,9 +658,6 @@ public class GameFlowTool : MonoBehaviour
     }
     public void UpdateScore()
     {
-        CurrentGameData data = this.gameStateManager.GetCurrentGameData();
-        System.Collections.Generic.List<ScoreData> rScore = data.GetRoundsScore();
-        System.Collections.Generic.List<ScoreData> tScore = data.GetTricksScore();
     }
     /// <summary>
     /// The trump buttons for a player show only when the game is in the trump finder state and that

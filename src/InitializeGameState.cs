@@ -34,21 +34,20 @@ public class InitializeGameState : AbsGameState
        player4.DeleteChildCards();
 
        
-       CurrentGameData gd = state.GetCurrentGameData();
-       gd.ResetTricksScore();
+       currentGameData.ResetTricksScore();
        // On a new match the dealer comes from the inspector override or is random; otherwise the
        // deal passes to the next seat, e.g. 3 becomes 0.
        if(currentGameData.IsGameStart()){
            if(this.overrideStarting)
-            gd.SetDealer(dealer);
+            currentGameData.SetDealer(dealer);
            else
             SelectDealer(state);
            
            
            
-           gd.ResetRoundsScore();
+           currentGameData.ResetRoundsScore();
            // Cleared here so later hands rotate the dealer instead of choosing again.
-           gd.SetIsGameStart(false);
+           currentGameData.SetIsGameStart(false);
        }else{
            int previousDealer = currentGameData.GetDealer();
            currentGameData.SetDealer((previousDealer+1)%4);

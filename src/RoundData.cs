@@ -402,8 +402,7 @@ public class RoundData : MonoBehaviour {
 
         var finalScaleTween = cardRect.DOScale(finalScale, finalScaleTime).SetEase(scaleEase);
         var movementTween = cardRect.DOAnchorPos(Vector2.zero, movementTime).SetEase(movementEase);
-        Vector3 rotEuler = rotationRef;
-        var rotationTween = cardRect.DORotateQuaternion(Quaternion.Euler(rotEuler), movementTime).SetEase(rotationEase);
+        var rotationTween = cardRect.DORotateQuaternion(Quaternion.Euler(rotationRef), movementTime).SetEase(rotationEase);
 
         // The scale plays first; the move and rotation then run together for movementTime.
         cardSequence.Append(finalScaleTween);

@@ -253,7 +253,6 @@ public class RoundStateManager : MonoBehaviour
                 // fewer than three, team 24 scores 2.
                 if(attackingTeam == AttackingTeam.Team13){
                     int team13Tricks = currentGameData.GetTeam13Tricks();
-                    int team24Tricks = currentGameData.GetTeam24Tricks();
 
 
                     if(team13Tricks >= 3 && team13Tricks <= 4){
@@ -270,7 +269,6 @@ public class RoundStateManager : MonoBehaviour
                 // For an attacking team 24 the same table applies only when played alone;
                 // otherwise neither team scores.
                 if(attackingTeam == AttackingTeam.Team24){
-                    int team13Tricks = currentGameData.GetTeam13Tricks();
                     int team24Tricks = currentGameData.GetTeam24Tricks();
 
                     if(playedAlone){
@@ -377,7 +375,6 @@ public class RoundStateManager : MonoBehaviour
             if(this.roundsCounter == 5){
                 currentGameData =  gameStateManager.GetCurrentGameData();
                 AttackingTeam attackingTeam = currentGameData.GetAttackingTeam();
-                bool playedAlone = currentGameData.IsPlayingAlone();
                 int team13Result = 0;
                 int team24Result = 0;
                 if(attackingTeam == AttackingTeam.Team13){
