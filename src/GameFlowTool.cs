@@ -1540,7 +1540,6 @@ public class GameFlowTool : MonoBehaviour
                 break;
         }
         return name;
-    #endregion
-
     }
+    #endregion
 }
