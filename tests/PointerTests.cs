@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs P1 and P2 on the table: seat 1's card under the pointer, and dragging it.
+/// Pointer input on the table: seat 1's card under the pointer, and dragging it.
 /// </summary>
 public class PointerTests
 {
@@ -24,7 +24,7 @@ public class PointerTests
     static Vector2 Size(Table table, string card) => ((RectTransform)table.Host.Find(card).transform).sizeDelta;
 
     [Fact]
-    public void P1_HoverPressAndReleaseLooksOnAPlayableCardOnly()
+    public void HoverPressAndReleaseLooksOnAPlayableCardOnly()
     {
         var table = HeartsLedToSeat1();
         table.Do("hover Heart: A", 1);
@@ -49,7 +49,7 @@ public class PointerTests
     }
 
     [Fact]
-    public void P2_ADraggedCardIsPlayedOverTheAreaAndReturnsElsewhere()
+    public void ADraggedCardIsPlayedOverTheAreaAndReturnsElsewhere()
     {
         var table = HeartsLedToSeat1();
         // Disabled and enabled again, the drag manager still takes the card.

@@ -4,7 +4,7 @@ using Example;
 using Xunit;
 
 /// <summary>
-/// The rules the table jobs rest on: ranking, following suit, the trump choices, the discard, the
+/// The rules the table's play rests on: ranking, following suit, the trump choices, the discard, the
 /// throw, scoring and the redeal.
 /// </summary>
 public class RuleTests

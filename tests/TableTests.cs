@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// Jobs T1-T6, each run through the table scene and the panel's commands.
+/// The table's play, each step run through the table scene and the panel's commands.
 /// </summary>
 public class TableTests
 {
@@ -26,7 +26,7 @@ public class TableTests
     }
 
     [Fact]
-    public void T1_DealGivesFiveCardsEachSeatOneFaceUpAndStartsLeftOfTheDealer()
+    public void DealGivesFiveCardsEachSeatOneFaceUpAndStartsLeftOfTheDealer()
     {
         var table = new Table(dealer: 2);
         for (int seat = 0; seat < 4; seat++)
@@ -40,7 +40,7 @@ public class TableTests
     }
 
     [Fact]
-    public void T2_OrderUpSetsTrumpTeamAndSeatAndOpensTheDiscard()
+    public void OrderUpSetsTrumpTeamAndSeatAndOpensTheDiscard()
     {
         var table = new Table(dealer: 0);
         table.Arrange("Spade: 9", Hands);
@@ -56,7 +56,7 @@ public class TableTests
     }
 
     [Fact]
-    public void T3_AfterFourPassesTheUpCardSuitIsTurnedDownAndAnotherCanBeNamed()
+    public void AfterFourPassesTheUpCardSuitIsTurnedDownAndAnotherCanBeNamed()
     {
         var table = new Table(dealer: 0);
         table.Arrange("Spade: 9", Hands);
@@ -75,7 +75,7 @@ public class TableTests
     }
 
     [Fact]
-    public void T4_GoingAloneSkipsThePartnerWhoWouldHaveLed()
+    public void GoingAloneSkipsThePartnerWhoWouldHaveLed()
     {
         var table = new Table(dealer: 0);
         table.Arrange("Spade: 9", Hands);
@@ -98,7 +98,7 @@ public class TableTests
     }
 
     [Fact]
-    public void T5_TricksFollowSuitAndTheWinnerLeads()
+    public void TricksFollowSuitAndTheWinnerLeads()
     {
         var table = OrderedUpBySeat1();
         Assert.Equal("1", table.Ask("RoundStateManager.GetCurrentPlayer"));
@@ -135,7 +135,7 @@ public class TableTests
     }
 
     [Fact]
-    public void T6_AHandIsScoredAndTheNextIsDealtByTheNextSeat()
+    public void AHandIsScoredAndTheNextIsDealtByTheNextSeat()
     {
         // Seat 1 passes and seat 2 orders up, dropping the ten of diamonds for the nine of spades.
         var table = new Table(dealer: 0);
