@@ -20,7 +20,7 @@ public class GraphicRaycasterTester : MonoBehaviour
     /// <summary>
     /// Alpha hit testing only works if the sprite's texture is readable.
     /// </summary>
-    public void SetImageThrehsold()
+    public void SetImageThreshold()
     {
         currentImage.alphaHitTestMinimumThreshold = alphaThreshold;
     }

@@ -86,7 +86,7 @@ public class PointerTests
             Assert.Contains(line, widgets.Output);
         Assert.Equal("Mouse Position:(100.00, 100.00)", widgets.Get<TMPro.TextMeshProUGUI>("MousePositionText").text);
 
-        widgets.Do("GraphicRaycasterTester.SetImageThrehsold");
+        widgets.Do("GraphicRaycasterTester.SetImageThreshold");
         Assert.Equal(0.5f, widgets.Get<UnityEngine.UI.Image>("RaycastImage").alphaHitTestMinimumThreshold);
         widgets.Do("set PlayingAreaImageTester PlayingAreaImageTester.imageSize 80,60");
         Assert.Equal(new Vector2(80, 60), widgets.Rect("PlayingAreaImageTester").sizeDelta);
