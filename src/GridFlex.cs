@@ -13,20 +13,20 @@ public class GridFlex : LayoutGroup
     {
         base.CalculateLayoutInputHorizontal();
 
-        // Makes a near-square grid, e.g. 7 laid-out children give n = 3 rows and nRoot = 3 columns.
+        // Makes a near-square grid, e.g. 7 laid-out children give 3 rows and 3 columns.
         // With no such children this divides by zero.
-        int n = Mathf.CeilToInt(Mathf.Sqrt(rectChildren.Count));
-        int nRoot = Mathf.CeilToInt((float)rectChildren.Count / n);
+        int rowCount = Mathf.CeilToInt(Mathf.Sqrt(rectChildren.Count));
+        int columnCount = Mathf.CeilToInt((float)rectChildren.Count / rowCount);
 
         float parentW = rectTransform.rect.width;
         float parentH = rectTransform.rect.height;
 
         // Splits width across columns after spacing and padding, e.g. width 320, 3 columns,
         // spacing 5, no padding gives 320/3 - 10/3 = 103.3.
-        float childSize = (parentW / nRoot) - (spacing.x / nRoot * (nRoot - 1)) - ((float)padding.left / nRoot) - ((float)padding.right / nRoot);
-        float childHeight = (parentH / n) - (spacing.y / n * (n - 1)) - ((float)padding.top / n) - ((float)padding.bottom / n);
+        float childWidth = (parentW / columnCount) - (spacing.x / columnCount * (columnCount - 1)) - ((float)padding.left / columnCount) - ((float)padding.right / columnCount);
+        float childHeight = (parentH / rowCount) - (spacing.y / rowCount * (rowCount - 1)) - ((float)padding.top / rowCount) - ((float)padding.bottom / rowCount);
 
-        cellSize.x = fitX ? childSize : cellSize.x;
+        cellSize.x = fitX ? childWidth : cellSize.x;
         cellSize.y = fitY ? childHeight : cellSize.y;
 
 
@@ -38,8 +38,8 @@ public class GridFlex : LayoutGroup
         for (int i = 0; i < rectChildren.Count; i++)
         {
             // Row-major fill: index 4 with 3 columns lands at row 1, column 1.
-            rows = i / nRoot;
-            cols = i % nRoot;
+            rows = i / columnCount;
+            cols = i % columnCount;
 
             var item = rectChildren[i];
 

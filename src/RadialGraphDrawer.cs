@@ -119,16 +119,16 @@ public class RadialGraphDrawer : MonoBehaviour
             fillPercentages.Add(0);
         }
 
-        float tempPercentage = radialLoadData[radialLoadData.Count - 1].GetPercentageValue();
-        Debug.Log(tempPercentage);
+        float totalPercentage = radialLoadData[radialLoadData.Count - 1].GetPercentageValue();
+        Debug.Log(totalPercentage);
         // The last entry always fills the full circle. Each earlier one fills 100 minus the shares
         // of all entries after it.
         fillPercentages[fillPercentages.Count - 1] = 100;
         for (int i = data.Count - 2; i >= 0; i--)
         {
-            fillPercentages[i] = 100 - tempPercentage;
+            fillPercentages[i] = 100 - totalPercentage;
             
-            tempPercentage += radialLoadData[i].GetPercentageValue();
+            totalPercentage += radialLoadData[i].GetPercentageValue();
             Debug.Log(fillPercentages[i]);
         }
 

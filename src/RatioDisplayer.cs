@@ -31,11 +31,11 @@ public class RatioDisplayer : MonoBehaviour
         
         string numeratorText = "<color=#" + ColorUtility.ToHtmlStringRGB(numeratorColor) + "><size=" +
                                numeratorSize + ">" + numeratorString + "</size></color>";
-        string seperator = "<color=#" + ColorUtility.ToHtmlStringRGB(seperatorColor) + "><size=" +
+        string separator = "<color=#" + ColorUtility.ToHtmlStringRGB(seperatorColor) + "><size=" +
                            numeratorDenominatorSize + ">" + "/" + "</size></color>";
         string denominatorText = "<color=#" + ColorUtility.ToHtmlStringRGB(denominatorColor) + "><size=" +
                                  denominatorSize + ">" + denominatorString + "</size></color>";
-        string fraction = numeratorText + seperator + denominatorText;
+        string fraction = numeratorText + separator + denominatorText;
         
         fractionText.text = fraction;
     }

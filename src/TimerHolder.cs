@@ -33,13 +33,13 @@ public class TimerHolder : MonoBehaviour
 
     private IEnumerator TimerCoroutine(float totalTime, Action callEnd, Action<float> updateCall)
     {
-        float start = 0;
+        float elapsed = 0;
         // Uses scaled deltaTime, so a pause stops it. With a time of 0, the first update reports
         // an infinite ratio. The ratio can go past 1 on the last frame, e.g. 1.02.
-        while (start <= totalTime)
+        while (elapsed <= totalTime)
         {
-            start += Time.deltaTime;
-            updateCall?.Invoke(start / totalTime);
+            elapsed += Time.deltaTime;
+            updateCall?.Invoke(elapsed / totalTime);
             yield return null;
         }
         

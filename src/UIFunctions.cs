@@ -163,20 +163,20 @@ public class UIFunctions
     /// <summary>
     /// The font asset switches at once, while the colour and size tween over fontTime.
     /// </summary>
-    public static void PerformText(TextMeshProUGUI texter, UIFontData uiFontData)
+    public static void PerformText(TextMeshProUGUI text, UIFontData uiFontData)
     {
         var textFont = uiFontData.GetFontAsset();
         var targetColor = uiFontData.GetFontColor();
         var targetSize = uiFontData.GetFontSize();
         var fontTime = uiFontData.GetFontTime();
-        var currentSize = texter.fontSize;
-        var currentColor = texter.color;
-        texter.font = textFont;
-        DOVirtual.Color(currentColor, targetColor, fontTime, x => texter.color = x).SetUpdate(true);
-        DOVirtual.Float(currentSize, targetSize, fontTime, x => texter.fontSize = x).SetUpdate(true);
+        var currentSize = text.fontSize;
+        var currentColor = text.color;
+        text.font = textFont;
+        DOVirtual.Color(currentColor, targetColor, fontTime, x => text.color = x).SetUpdate(true);
+        DOVirtual.Float(currentSize, targetSize, fontTime, x => text.fontSize = x).SetUpdate(true);
         // Sets the size at once, so the first frame shows the target size before the running float
         // tween takes over.
-        texter.fontSize = targetSize;
+        text.fontSize = targetSize;
     }
 
 }

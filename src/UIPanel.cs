@@ -197,10 +197,10 @@ public class UIPanel : MonoBehaviour, IPointerEnterHandler, IPointerDownHandler,
     /// Applies a behaviour's look at once, with no pointer checks. The main size changes only when
     /// the data holder allows it.
     /// </summary>
-    public void InitializeToBehaviour(UIPanelBehaviour expnadBehaviour)
+    public void InitializeToBehaviour(UIPanelBehaviour panelBehaviour)
     {
-        var uiDataHolder = expnadBehaviour.GetUIDataHolder();
-        var uiGraphicsState = expnadBehaviour.GetUIGraphicsData();
+        var uiDataHolder = panelBehaviour.GetUIDataHolder();
+        var uiGraphicsState = panelBehaviour.GetUIGraphicsData();
         Sprite mainSprite = uiGraphicsState.GetUISprite();
         Color mainColor = uiGraphicsState.GetUIColor();
         float outlineThickness = uiGraphicsState.GetOutlineThickness();
