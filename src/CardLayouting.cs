@@ -12,7 +12,6 @@ public class CardLayouting : MonoBehaviour
 
     private void OnValidate()
     {
-        RectTransform parentRect = GetComponent<RectTransform>();
     }
 
     /// <summary>
@@ -31,6 +30,5 @@ public class CardLayouting : MonoBehaviour
         // Spacing comes from cardGap, so changing the field takes effect only after this method
         // runs again.
         GetComponent<UnityEngine.UI.HorizontalLayoutGroup>().spacing = cardGap;
-        RectTransform parentRect = GetComponent<RectTransform>();
     }
 }

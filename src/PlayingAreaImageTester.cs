@@ -8,7 +8,7 @@ public class PlayingAreaImageTester : MonoBehaviour
     private Vector2 playingAreaPos;
 
     [SerializeField]
-    private Vector2 imageSize = Vector2.one * 1;
+    private Vector2 imageSize = Vector2.one;
     [SerializeField]
     private Image testImage;
     #endregion Serialized Fields

@@ -60,7 +60,6 @@ public class RadialElement:MonoBehaviour
             InitializeComponent(20f);
             return;
         }
-        string name = radialData.GetDataName();
         float percentage = radialData.GetPercentageValue();
         Color color = radialData.GetDataColor();
         this.radialElementNormalColor = color;

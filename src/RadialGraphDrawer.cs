@@ -115,7 +115,6 @@ public class RadialGraphDrawer : MonoBehaviour
     
         for (int i = 0; i < radialLoadData.Count; i++)
         {
-            float value = radialLoadData[i].GetPercentageValue();
             fillPercentages.Add(0);
         }
 

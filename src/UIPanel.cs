@@ -175,7 +175,7 @@ public class UIPanel : MonoBehaviour, IPointerEnterHandler, IPointerDownHandler,
         var expandBehaviour = uiPanelData.GetExpandBehaviour();
         var uiDataHolder = expandBehaviour.GetUIDataHolder();
         var uiGraphicsState = expandBehaviour.GetUIGraphicsData();
-        Vector2 mainSize = (Vector2)uiDataHolder.GetUiSize();
+        Vector2 mainSize = uiDataHolder.GetUiSize();
         Sprite mainSprite = uiGraphicsState.GetUISprite();
         Color mainColor = uiGraphicsState.GetUIColor();
         float outlineThickness = uiGraphicsState.GetOutlineThickness();
@@ -209,7 +209,7 @@ public class UIPanel : MonoBehaviour, IPointerEnterHandler, IPointerDownHandler,
         Color outlineColor = uiGraphicsState.GetOutlineColor();
         if (uiDataHolder != null && uiDataHolder.GetAllowSizeChange())
         {
-            mainImage.rectTransform.sizeDelta = (Vector2)uiDataHolder.GetUiSize();
+            mainImage.rectTransform.sizeDelta = uiDataHolder.GetUiSize();
         }
 
         mainImage.sprite = mainSprite;

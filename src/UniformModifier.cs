@@ -33,7 +33,6 @@ public class UniformModifier : ProceduralImageModifier {
     /// <param name="imageRect">Rectangle of the image.</param>
     public override Vector4 CalculateRadius(Rect imageRect) {
         // The radius is passed through unchanged; no clamping is done here.
-        float clampedRadius = radius;
-        return new Vector4(clampedRadius, clampedRadius, clampedRadius, clampedRadius);
+        return new Vector4(radius, radius, radius, radius);
     }
 }
