@@ -33,7 +33,7 @@ namespace Example
             Child(root, "EventSystem").AddComponent<EventSystem>();
             var logger = Child(root, "DummyTextLogger").AddComponent<DummyTextLogger>();
 
-            // U1: a panel whose events are logged. Screen (200, 940).
+            // A panel whose events are logged. Screen (200, 940).
             var panelData = Asset<UIPanelData>("UIPanelData");
             Set(panelData, "audioMixerGroup", new AudioMixerGroup { name = "UI" });
             Look(panelData.GetExpandBehaviour(), new Vector2(200, 80), 1, 0, "PanelNormal", Color.white, 12);
@@ -54,7 +54,7 @@ namespace Example
             Wire(panel, "pressEvent", () => logger.AddLog("UIPanel pressed"));
             Wire(panel, "releaseEvent", () => logger.AddLog("UIPanel released"));
 
-            // U2: a text button, screen (460, 940); the same style serves the display panel's buttons.
+            // A text button, screen (460, 940); the same style serves the display panel's buttons.
             var textData = Asset<UIPanelWithTextData>("UIPanelWithTextData");
             var font = Asset<TMP_FontAsset>("Font");
             Look(textData.GetExpandBehaviour(), new Vector2(180, 60), 1, 0, "ButtonNormal", Color.white, 10, Color.black, 24, font);
@@ -70,7 +70,7 @@ namespace Example
             Wire(button, "pressEvent", () => logger.AddLog("ButtonText pressed"));
             Wire(button, "releaseEvent", () => logger.AddLog("ButtonText released"));
 
-            // U3: a bar of three shares.
+            // A bar of three shares.
             GameObject barObject = Child(root, "HorizontalBar", -150, 400, 400, 40);
             GameObject bars = Stretch(Child(barObject, "Bars"));
             var bar = barObject.AddComponent<ProceduralUIHorizontalBar>();
@@ -87,7 +87,7 @@ namespace Example
             barData.Add(BarEntry("Lost", 50, Color.red));
             barData.Add(BarEntry("Left", 20, Color.blue));
 
-            // U4: a ring of three shares over a round background.
+            // A ring of three shares over a round background.
             GameObject radialObject = Child(root, "RadialGraph", 250, 380, 200, 200);
             radialObject.AddComponent<ProceduralImage>();
             Set(radialObject.AddComponent<UniformModifier>(), "radius", 100f);
@@ -101,7 +101,7 @@ namespace Example
             radialData.Add(RadialEntry("Spades", 20, Color.black));
             radialData.Add(RadialEntry("Diamonds", 50, new Color(1f, 0.5f, 0f)));
 
-            // U5: the turn timer bar and the timer the game's code starts.
+            // The turn timer bar and the timer the game's code starts.
             var timerData = Asset<TimerSliderData>("TimerSliderData");
             Set(timerData, "timerSliderSize", new Vector2(300, 20));
             Set(timerData, "oscillatingColorA", Color.red);
@@ -133,7 +133,7 @@ namespace Example
             Set(timer, "slider", slider);
             Child(root, "TimerHolder").AddComponent<TimerHolder>();
 
-            // U6: a fraction and a percentage with its change.
+            // A fraction and a percentage with its change.
             GameObject ratioObject = Child(root, "RatioDisplayer", -450, 200, 200, 60);
             var ratio = ratioObject.AddComponent<RatioDisplayer>();
             Set(ratio, "fractionText", Stretch(Child(ratioObject, "FractionText")).AddComponent<TextMeshProUGUI>());
@@ -152,7 +152,7 @@ namespace Example
             Set(percentage, "positiveSecondChangeColor", Color.green);
             Set(percentage, "negativeSecondChangeColor", Color.red);
 
-            // U7: the display panel, shown at the start, and the two buttons wired to its event asset.
+            // The display panel, shown at the start, and the two buttons wired to its event asset.
             // ShowPanelButton is at screen (1760, 990), ClosePanelButton at (1610, 560).
             var displayEvent = Asset<DisplayPanelEvent>("DisplayPanelEvent");
             GameObject displayObject = Child(root, "DisplayPanel", 650, 150, 500, 360);
@@ -169,7 +169,7 @@ namespace Example
             Wire(BuiltButton(displayObject, "ClosePanelButton", 0, -130, "Close", textData), "releaseEvent", displayEvent.RaiseCloseDisplayPanel);
             Wire(BuiltButton(root, "ShowPanelButton", 800, 450, "Show", textData), "releaseEvent", displayEvent.RaiseShowDisplayPanel);
 
-            // U8: a grid of five cells (its pivot top-left, as GridFlex expects), three columns in
+            // A grid of five cells (its pivot top-left, as GridFlex expects), three columns in
             // custom shares, and a hand of four cards.
             GameObject gridObject = Child(root, "GridFlex", -900, 50, 300, 300);
             ((RectTransform)gridObject.transform).pivot = new Vector2(0, 1);
@@ -189,7 +189,7 @@ namespace Example
             handObject.AddComponent<HorizontalLayoutGroup>();
             Set(handObject.AddComponent<CardLayouting>(), "cardGap", -20f);
 
-            // U9: three pages of 600 side by side, the first in view. Screen rect (160, 40)-(760, 240).
+            // Three pages of 600 side by side, the first in view. Screen rect (160, 40)-(760, 240).
             GameObject scrollObject = Child(root, "FixedScroll", -500, -400, 600, 200);
             scrollObject.AddComponent<Image>();
             var content = (RectTransform)Child(scrollObject, "Content", 0, 0, 1800, 200).transform;
@@ -200,7 +200,7 @@ namespace Example
             Set(scroll, "m_Content", content);
             Set(scroll, "m_Vertical", false);
 
-            // U10: one image with each corner modifier.
+            // One image with each corner modifier.
             Set(Modified<UniformModifier>(root, "UniformImage", 100, 120, 60), "radius", 12f);
             Modified<RoundModifier>(root, "RoundImage", 260, 100, 40);
             Set(Modified<FreeModifier>(root, "FreeImage", 420, 120, 60), "radius", new Vector4(4, 8, 12, 16));
@@ -208,7 +208,7 @@ namespace Example
             Set(edge, "radius", 20f);
             Set(edge, "side", OnlyOneEdgeModifier.ProceduralImageEdge.Top);
 
-            // P3: the input testers, right of the scroll view.
+            // The input testers, right of the scroll view.
             GameObject controlsObject = Child(root, "Controls");
             var actions = Asset<InputActionAsset>("Controls");
             foreach (string action in new[] { "LeftPressed", "LeftReleased", "RightPressed", "RightReleased", "Escape", "MousePosition" })

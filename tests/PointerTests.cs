@@ -73,7 +73,7 @@ public class PointerTests
     }
 
     [Fact]
-    public void P3_TheInputTestersLogAndSetWhatTheySay()
+    public void TheInputTestersLogAndSetWhatTheySay()
     {
         var widgets = new Widgets();
         widgets.Do("mouse 1260 350", 0.1f);

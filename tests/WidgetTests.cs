@@ -9,7 +9,7 @@ using UnityEngine.UI.ProceduralImage;
 using Xunit;
 
 /// <summary>
-/// Jobs U1-U10, each run through the widgets scene and the host's commands, then the branches they
+/// Each control, run through the widgets scene and the host's commands, then the branches they
 /// rest on: a release outside, disallowed states, a null data holder, the stacked fills, the timer,
 /// the scroll's threshold and ends, the rich text, equal widths and the modifiers' corners.
 /// </summary>
@@ -26,7 +26,7 @@ public class WidgetTests
     }
 
     [Fact]
-    public void U1_UIPanelIsBuiltAndTakesEachPointerLook()
+    public void UIPanelIsBuiltAndTakesEachPointerLook()
     {
         var widgets = BuiltPanel();
         var main = widgets.Get<ProceduralImage>("UIPanel");
@@ -73,7 +73,7 @@ public class WidgetTests
     }
 
     [Fact]
-    public void U2_TextButtonIsBuiltAndTweensItsTextWithEachState()
+    public void TextButtonIsBuiltAndTweensItsTextWithEachState()
     {
         var widgets = new Widgets();
         widgets.Do("ButtonText.SetupPanel");
@@ -105,7 +105,7 @@ public class WidgetTests
     }
 
     [Fact]
-    public void U3_HorizontalBarTakesItsInspectorLookAndLoadsItsEntries()
+    public void HorizontalBarTakesItsInspectorLookAndLoadsItsEntries()
     {
         var widgets = new Widgets();
         widgets.Do("set HorizontalBar ProceduralUIHorizontalBar.outlineRadius 16");
@@ -123,7 +123,7 @@ public class WidgetTests
     }
 
     [Fact]
-    public void U4_RadialGraphTakesItsInspectorLookAndLoadsColouredNamedSlices()
+    public void RadialGraphTakesItsInspectorLookAndLoadsColouredNamedSlices()
     {
         var widgets = new Widgets();
         widgets.Do("set RadialGraph RadialGraphDrawer.outlineThickness 12");
@@ -145,7 +145,7 @@ public class WidgetTests
     }
 
     [Fact]
-    public void U5_TimerSliderOscillatesAtOrUnderTheThresholdAndTakesEachLook()
+    public void TimerSliderOscillatesAtOrUnderTheThresholdAndTakesEachLook()
     {
         var widgets = new Widgets();
         var fill = widgets.Get<Image>("TimerSlider/Fill Area/Fill");
@@ -171,7 +171,7 @@ public class WidgetTests
     }
 
     [Fact]
-    public void U6_RatioLerpsToTheGivenValuesAndPercentageShowsAPositiveChange()
+    public void RatioLerpsToTheGivenValuesAndPercentageShowsAPositiveChange()
     {
         var widgets = new Widgets();
         var fraction = widgets.Get<TextMeshProUGUI>("RatioDisplayer/FractionText");
@@ -187,7 +187,7 @@ public class WidgetTests
     }
 
     [Fact]
-    public void U7_ButtonsWiredToTheEventAssetHideAndShowTheDisplayPanel()
+    public void ButtonsWiredToTheEventAssetHideAndShowTheDisplayPanel()
     {
         var widgets = new Widgets();
         GameObject panel = widgets.Host.Find("DisplayPanel");
@@ -210,7 +210,7 @@ public class WidgetTests
     }
 
     [Fact]
-    public void U8_LayoutsFillTheGridSplitTheWidthAndSpaceTheCards()
+    public void LayoutsFillTheGridSplitTheWidthAndSpaceTheCards()
     {
         var widgets = new Widgets();
         Vector2 At(string name) => new Vector2(System.MathF.Round(widgets.Rect(name).anchoredPosition.x, 2), System.MathF.Round(widgets.Rect(name).anchoredPosition.y, 2));
@@ -229,7 +229,7 @@ public class WidgetTests
     }
 
     [Fact]
-    public void U9_ALongDragTurnsThePageAndTheContentEasesThere()
+    public void ALongDragTurnsThePageAndTheContentEasesThere()
     {
         var widgets = new Widgets();
         RectTransform content = widgets.Rect("FixedScroll/Content");
@@ -246,7 +246,7 @@ public class WidgetTests
     }
 
     [Fact]
-    public void U10_EachModifierGivesTheImageItsCorners()
+    public void EachModifierGivesTheImageItsCorners()
     {
         var widgets = new Widgets();
         Assert.Equal(new Vector4(12, 12, 12, 12), widgets.Get<ProceduralImage>("UniformImage").drawnRadius);
