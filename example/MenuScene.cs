@@ -46,7 +46,7 @@ namespace Example
             Set(choice, "onRegisterClick", Event(manager.SetToRegistration));
             Set(choice, "onInfoClick", Event());
             Button(choicePage, "LoginChoice", 0, 100, choice.InvokeOnLoginClick);
-            Button(choicePage, "RegisterChoice", 0, 0, choice.InvokeOnRegsiterClick);
+            Button(choicePage, "RegisterChoice", 0, 0, choice.InvokeOnRegisterClick);
             Button(choicePage, "InfoChoice", 0, -100, choice.InvokeOnInfoClick);
 
             // Login form.

@@ -32,7 +32,7 @@ public class SignInSignUpPageTab : AbsUITabManager
         onLoginClick.Invoke();
     }
 
-    public void InvokeOnRegsiterClick()
+    public void InvokeOnRegisterClick()
     {
         onRegisterClick?.Invoke();
     }

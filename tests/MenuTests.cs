@@ -35,7 +35,7 @@ public class MenuTests
         Assert.True(menu.Shown("Login"));
         Assert.False(menu.Shown("SignInSignUp"));
         menu.Do("UITabManager.SetToSignInSignUp");
-        menu.Do("SignInSignUpTab.InvokeOnRegsiterClick");
+        menu.Do("SignInSignUpTab.InvokeOnRegisterClick");
         Assert.True(menu.Shown("Registration"));
         menu.Do("UITabManager.SetToHome");
         foreach (string tab in new[] { "Bonus", "Tournament", "Chat", "Store" })
@@ -51,7 +51,7 @@ public class MenuTests
     {
         var menu = new Menu();
         string name = Menu.NewName();
-        menu.Do("SignInSignUpTab.InvokeOnRegsiterClick");
+        menu.Do("SignInSignUpTab.InvokeOnRegisterClick");
         menu.Do("type RegisterUserName");
         menu.Do($"type RegisterEmail {name}@example.org");
         menu.Do($"type RegisterPassword {Menu.Password}");
