@@ -63,7 +63,7 @@ public class MultiplayerManager : MonoBehaviour
             // Room updates are subscribed to only on 201.
             if (response.StatusCode == 201)
             {
-                socketHandler.Recieve("roomUpdates", (message) =>
+                socketHandler.Receive("roomUpdates", (message) =>
                 {
                     print(message);
                     print(JObject.Parse(message.GetValue(0).ToString()));
@@ -84,17 +84,17 @@ public class MultiplayerManager : MonoBehaviour
     public void Play()
     {
         // A null callback subscribes to the event but ignores it.
-        socketHandler.Recieve("DealerChange", null);
-        socketHandler.Recieve("DealCards", null);
-        socketHandler.Recieve("RevealUpCard", null);
+        socketHandler.Receive("DealerChange", null);
+        socketHandler.Receive("DealCards", null);
+        socketHandler.Receive("RevealUpCard", null);
 
         // Always true, so the order-up branch is the only path taken.
         bool playerOrderUp = true;
-        socketHandler.Recieve("OrderOrPass", upcard => {
+        socketHandler.Receive("OrderOrPass", upcard => {
             if(playerOrderUp)
             {
                 // Listening before ordering up, so the server's answer can't come first.
-                socketHandler.Recieve("GoAloneOrTeam", a => {
+                socketHandler.Receive("GoAloneOrTeam", a => {
                     bool GoAlone = false;
                     socketHandler.Emit("GoAlone", GoAlone);
                 });
@@ -102,7 +102,7 @@ public class MultiplayerManager : MonoBehaviour
             } else
             {
                 socketHandler.Emit("PassOrder");
-                socketHandler.Recieve("CallTrump", a => {
+                socketHandler.Receive("CallTrump", a => {
                     socketHandler.Emit("PassCall", true);
                 });
             }

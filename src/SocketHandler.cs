@@ -11,7 +11,7 @@ public class SocketHandler
     private SocketIOUnity socket;
     public static Action OnConnected = null;
     public static Action OnDisconnected = null;
-    public static Action OnRecieve = null;
+    public static Action OnReceive = null;
     [SerializeField]
     private string serverUrl = "ws://localhost:3001";
     public SocketHandler(string serverUrl, string roomId)
@@ -55,7 +55,7 @@ public class SocketHandler
     {
         socket.Emit(eventName, JsonConvert.SerializeObject(data));
     }
-    public void Recieve(string eventName, Action<SocketIOResponse> OnRecieve)
+    public void Receive(string eventName, Action<SocketIOResponse> OnReceive)
     {
         // Before the connection is up, the listener is attached on connect so the event is not
         // missed; a null socket throws here.
@@ -64,14 +64,14 @@ public class SocketHandler
             socket.OnConnected += (sender, e) => {
                 socket.On(eventName, (response) =>
                 {
-                    OnRecieve?.Invoke(response);
+                    OnReceive?.Invoke(response);
                 });
             };       
             return;
         }
         socket.On(eventName, (response) =>
         {
-            OnRecieve?.Invoke(response);
+            OnReceive?.Invoke(response);
         });
         
     }
