@@ -39,16 +39,15 @@ public class LoginPageTab : AbsUITabManager
     public void OnSend()
     {
         sendButton.interactable = false;
-        // The tuple holds validity in Item1 and the message in Item2; warnings are hidden when
-        // valid.
+        // Each warning is hidden when its input is valid.
         var emailValidation = Web.ValidateInput(emailField.text, new ValidationOptions { minLength = 1 });
-        Warn(emailWarning, emailValidation.Item2, !emailValidation.Item1);
+        Warn(emailWarning, emailValidation.message, !emailValidation.success);
 
         var passwordValidation = Web.ValidateInput(passwordField.text, new ValidationOptions { minLength = 1 });
-        Warn(passwordWarning, passwordValidation.Item2, !passwordValidation.Item1);
+        Warn(passwordWarning, passwordValidation.message, !passwordValidation.success);
 
         // The button is re-enabled on local failure, because no callback will come.
-        if (!emailValidation.Item1 || !passwordValidation.Item1)
+        if (!emailValidation.success || !passwordValidation.success)
         {
             sendButton.interactable = true;
             return;

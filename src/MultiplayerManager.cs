@@ -44,10 +44,8 @@ public class MultiplayerManager : MonoBehaviour
         // A 2xx response with a room body opens a socket for the returned room id.
         if (response.IsSuccess && response.StatusCode < 299)
         {
-            var d = JObject.Parse(response.Content);
-            string id = d["data"]["data"]["_id"]?.ToString();
-            string msg = d["data"]["msg"]?.ToString() ?? string.Empty;
-            string dat = d["data"]?.ToString() ?? string.Empty;
+            var data = JObject.Parse(response.Content);
+            string id = data["data"]["data"]["_id"]?.ToString();
 
 
             //Handle recieving of info about the room. and what to do

@@ -130,15 +130,13 @@ public class Web
         // satisfy the special-character rule.
         if (input.Trim().Length < validations.minLength)
         {
-            string s = $"must contain {validations.minLength} or more letters";
             success = false;
-            message = s;
+            message = $"must contain {validations.minLength} or more letters";
         }
         else if (input.Trim().Length > validations.maxLength)
         {
-            string s = $"must contain {validations.maxLength} or less letters";
             success = false;
-            message = s;
+            message = $"must contain {validations.maxLength} or less letters";
         }
         else if (validations.requiresNumbers && !input.Any(Char.IsDigit))
         {
@@ -165,9 +163,8 @@ public class Web
         !validations.requiredCharsList.All(c => input.Contains(c))
         )
         {
-            string s = $"must contain " + string.Join(" ", validations.requiredCharsList);
             success = false;
-            message = s;
+            message = $"must contain " + string.Join(" ", validations.requiredCharsList);
         }
         else if (validations.requiresSymbols && !input.Any(Char.IsSymbol))
         {

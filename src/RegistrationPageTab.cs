@@ -38,18 +38,18 @@ public class RegistrationPageTab : AbsUITabManager
     {
         registerButton.interactable = false;
         var userNameValidation = Web.ValidateInput(userNameField.text, new ValidationOptions { minLength = 1 });
-        Warn(userNameWarning, userNameValidation.Item2, !userNameValidation.Item1);
+        Warn(userNameWarning, userNameValidation.message, !userNameValidation.success);
 
         // The email only has to contain an @ and be non-empty.
         var emailValidation = Web.ValidateInput(emailField.text, new ValidationOptions { minLength = 1, requiredCharsList = "@".ToCharArray() });
-        Warn(emailWarning, emailValidation.Item2, !emailValidation.Item1);
+        Warn(emailWarning, emailValidation.message, !emailValidation.success);
 
         // Password rules: at least 8 characters, with a special character, a digit and an
         // uppercase letter.
         var passwordValidation = Web.ValidateInput(passwordField.text, new ValidationOptions { minLength = 8, requiresSpecialChars = true, requiresNumbers = true, requiresUppercase = true });
-        Warn(passwordWarning, passwordValidation.Item2, !passwordValidation.Item1);
+        Warn(passwordWarning, passwordValidation.message, !passwordValidation.success);
 
-        if (!userNameValidation.Item1 || !emailValidation.Item1 || !passwordValidation.Item1)
+        if (!userNameValidation.success || !emailValidation.success || !passwordValidation.success)
         {
             registerButton.interactable = true;
             return;
