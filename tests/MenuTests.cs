@@ -9,13 +9,14 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Jobs M1-M8, each run through the menu scene against the server stand-in, and the branches they
-/// rest on: the input rules, the sign-in and registration error texts, the session refresh.
+/// The menu's flows, each run through the menu scene against the server stand-in, and the
+/// branches they rest on: the input rules, the sign-in and registration error texts, the session
+/// refresh.
 /// </summary>
 public class MenuTests
 {
     [Fact]
-    public void M1_SplashGoesToSignInWithoutASessionAndHomeAfterARememberedSignInAndARestart()
+    public void SplashGoesToSignInWithoutASessionAndHomeAfterARememberedSignInAndARestart()
     {
         var menu = new Menu();
         Assert.False(menu.Shown("SplashScreen"));
@@ -28,7 +29,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M2_ChoicesOpenLoginAndRegistrationAndTheHomeTabsOpenTheirPages()
+    public void ChoicesOpenLoginAndRegistrationAndTheHomeTabsOpenTheirPages()
     {
         var menu = new Menu();
         menu.Do("SignInSignUpTab.InvokeOnLoginClick");
@@ -47,7 +48,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M3_RegisterChecksTheFormThenRegistersAndATakenNameShowsTheServersMessage()
+    public void RegisterChecksTheFormThenRegistersAndATakenNameShowsTheServersMessage()
     {
         var menu = new Menu();
         string name = Menu.NewName();
@@ -85,7 +86,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M4_SignInWithRememberMeStoresTheTokensAndGoesHomeAndWrongOrEmptyInputWarns()
+    public void SignInWithRememberMeStoresTheTokensAndGoesHomeAndWrongOrEmptyInputWarns()
     {
         var menu = new Menu();
         string name = Menu.NewName();
@@ -114,7 +115,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M5_RefreshSessionTokenStoresNewTokensWithAStoredOneAndFailsWithoutOrWithAStaleOne()
+    public void RefreshSessionTokenStoresNewTokensWithAStoredOneAndFailsWithoutOrWithAStaleOne()
     {
         var menu = new Menu();
         Assert.False(Refresh());
@@ -155,7 +156,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M6_FindAndJoinMatchShowsEachPlayerInTheNextSlotAndCancelDisconnects()
+    public void FindAndJoinMatchShowsEachPlayerInTheNextSlotAndCancelDisconnects()
     {
         var menu = new Menu();
         bool connected = false, disconnected = false;
@@ -200,7 +201,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M7_PlayAnswersOrderOrPassWithOrderUpAndGoAloneOrTeamWithTeamPlay()
+    public void PlayAnswersOrderOrPassWithOrderUpAndGoAloneOrTeamWithTeamPlay()
     {
         // The server prints the replies it gets into its log, which .ci/run names in SERVER_LOG.
         string log = Environment.GetEnvironmentVariable("SERVER_LOG");
@@ -223,7 +224,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M8_LoadSceneReportsProgressAndTheTableDeals()
+    public void LoadSceneReportsProgressAndTheTableDeals()
     {
         var menu = new Menu();
         var progress = new List<float>();
